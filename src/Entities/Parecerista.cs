@@ -1,0 +1,6 @@
+namespace FENSATOR.Entities
+{
+    public class Parecerista : PessoaAvaliador
+    {
+    }
+}
