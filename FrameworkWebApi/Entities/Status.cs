@@ -1,0 +1,8 @@
+namespace FrameworkWebApi.Entities
+{
+    public enum Status
+    {
+        Inativo = 0,
+        Ativo = 1
+    }
+}
