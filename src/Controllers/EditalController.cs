@@ -6,16 +6,13 @@ using System.Web.Http;
 using System.Linq;
 using FrameworkWebApi.Filters;
 using System;
-using FrameworkWebApi.Repository;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using AutoMapper;
 using FENSATOR.DataAccess;
 using System.Net.Http;
 using FENSATOR.Utilities;
-using FrameworkWebApi.Exceptions;
 using FENSATOR.Entities.Inscricao;
-using FrameworkWebApi.Entities.Criptografia;
 using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.DataAccess.NH;
 

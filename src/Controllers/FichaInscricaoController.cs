@@ -13,12 +13,10 @@ using FENSATOR.Entities.Inscricao;
 using FENSATOR.Models;
 using FENSATOR.Models.Inscricao;
 using FENSATOR.Models.ReferenciaConfiguracoes;
-using FENSATOR.Models.Relatorios;
 using FENSATOR.Utilities;
 using FENSATOR.Utilities.PDF;
 using FrameworkWebApi.Controllers;
 using Newtonsoft.Json;
-using Swashbuckle.Swagger.Annotations;
  
 namespace FENSATOR.Controllers
 {

@@ -79,7 +79,7 @@ namespace FENSATOR.Controllers
         }
 
         /// <summary>
-        /// Creates the login user with the FuncionarioFENSATOR role after the base post step.
+        /// Creates the login user with the FuncionarioFAC role after the base post step.
         /// </summary>
         protected override void ProcessPost(Funcionario entity, FuncionarioModel entityModel)
         {
@@ -91,7 +91,7 @@ namespace FENSATOR.Controllers
                 Password = entity.Senha,
                 Name = entity.Nome,
                 Identification = entity.Email,
-                Roles = new List<string>() { "FuncionarioFENSATOR" }
+                Roles = new List<string>() { "FuncionarioFAC" }
             };
 
             using (var accountController = new AccountController())

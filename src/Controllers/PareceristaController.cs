@@ -8,18 +8,12 @@ using System.Web.Http;
 using System.Linq;
 using FrameworkWebApi.Filters;
 using System.Collections.Generic;
-using FrameworkWebApi.Repository;
 using System.Web.Http.Description;
 using System.Net.Http;
 using System.Web.Http.Results;
-using FrameworkWebApi.Exceptions;
 using System.Data.SqlClient;
 using FENSATOR.Utilities;
-using FrameworkWebApi.Utilities.Http;
-using FrameworkWebApi.Utilities.Prints;
-using FrameworkWebApi.Utilities.Reporting;
 using FrameworkWebApi.Utilities;
-using FrameworkWebApi.Filters.QueryFilter;
 using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.Models;
 

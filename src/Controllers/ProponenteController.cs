@@ -8,7 +8,6 @@ using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.DataAccess.NH;
 using FrameworkWebApi.Entities;
 using FrameworkWebApi.Utilities.Files;
-using FrameworkWebApi.Utilities.Http;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;

@@ -80,5 +80,14 @@ namespace FENSATOR.Controllers
             return null;
 
         }
+
+        protected override ReferenciaConfiguracoes MapPost(ReferenciaConfiguracoesModel entityModel)
+        {
+            ReferenciaConfiguracoes configuracao = base.MapPost(entityModel);
+
+            configuracao.Referencia = new FrameworkWebApi.DataAccess.NH.EntityRepositoryBase<Reference>().Where(x => x.Year == UserHelpper.ReferenceYear).FirstOrDefault();
+
+            return configuracao;
+        }
     }
 }

@@ -1,6 +1,5 @@
 using FENSATOR.Entities;
 using FENSATOR.Entities.Inscricao;
-using FENSATOR.Entities.Resources;
 using FENSATOR.Models.Inscricao;
 using FENSATOR.Utilities;
 using FrameworkWebApi.DataAccess.NH;

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Linq.Expressions;
 using FENSATOR.Entities;
 using FENSATOR.Entities.Inscricao;
-using FENSATOR.Infrastructure.Contexts;
+using FrameworkWebApi.Entities;
 using FrameworkWebApi.DataAccess.NH;
 using FrameworkWebApi.Utilities;
 using FENSATOR.Utilities;

@@ -1,4 +1,3 @@
-using FENSATOR.Entities.Fases;
 #if !Dominio
 
 using FrameworkWebApi.Models;

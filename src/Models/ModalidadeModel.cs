@@ -1,5 +1,4 @@
 using FrameworkWebApi.Models;
-using FENSATOR.Entities.Natureza;
 using System.Collections.Generic;
 
 namespace FENSATOR.Models

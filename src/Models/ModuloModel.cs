@@ -1,5 +1,4 @@
 using FrameworkWebApi.Models;
-using FENSATOR.Entities.Natureza;
 
 namespace FENSATOR.Models
 {

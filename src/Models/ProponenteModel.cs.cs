@@ -5,7 +5,6 @@ namespace FENSATOR.Models
     using FENSATOR.Entities;
     using FENSATOR.Models.Inscricao;
     using FrameworkWebApi.Models;
-    using FrameworkWebApi.Utilities.ModelConversion;
     using FrameworkWebApi.Utilities.NewtonsoftSerialization;
     using Newtonsoft.Json;
 

@@ -15,7 +15,7 @@ namespace FENSATOR.Utilities
 
         public static List<string> GetRoles()
         {
-            return new List<string>{"Administrador"};
+            return HasValue ? Context.Current.Data.Roles.Select(x => x.ToLower()).ToList() : new List<string>();
         }
     }
 }

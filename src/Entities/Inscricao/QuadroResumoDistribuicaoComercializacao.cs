@@ -1,4 +1,3 @@
-using FENSATOR.Entities.Secretaria;
 
 namespace FENSATOR.Entities.Inscricao
 {

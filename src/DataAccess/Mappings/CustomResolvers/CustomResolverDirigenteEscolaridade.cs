@@ -3,7 +3,6 @@ using FENSATOR.Entities;
 using FENSATOR.Models;
 using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.DataAccess.NH;
-using FrameworkWebApi.Services;
 using System.Linq;
 using System.Web;
 

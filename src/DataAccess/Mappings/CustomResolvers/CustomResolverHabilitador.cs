@@ -4,7 +4,6 @@ using FENSATOR.Entities.Inscricao;
 using FENSATOR.Models.Inscricao;
 using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.DataAccess.NH;
-using FrameworkWebApi.Services;
 using System.Linq;
 using System.Web;
 

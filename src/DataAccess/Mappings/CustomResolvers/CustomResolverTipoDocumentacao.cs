@@ -4,7 +4,6 @@ using FENSATOR.Entities.PosAprovacao;
 using FENSATOR.Models.PosAprovacao;
 using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.DataAccess.NH;
-using FrameworkWebApi.Services;
 using System.Linq;
 
 namespace FENSATOR.DataAccess.Mappings.CustomResolvers

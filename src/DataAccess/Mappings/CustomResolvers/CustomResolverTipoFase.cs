@@ -5,7 +5,6 @@ using FENSATOR.Models;
 using FENSATOR.Models.PosAprovacao;
 using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.DataAccess.NH;
-using FrameworkWebApi.Services;
 using System.Linq;
 
 namespace FENSATOR.DataAccess.Mappings.CustomResolvers

@@ -16,7 +16,7 @@ namespace FENSATOR.DataAccess.Mappings.Inscricao
             Map(x => x.Descricao).Column("descricao");
             Map(x => x.Total).Column("total");
             // Free distribution is split into two counts, kept in separate columns.
-            Map(x => x.QuantidadeDistribuidaGratuitaPelmelix).Column("quantidade_distribuida_gratuita_pelmelix");
+            Map(x => x.QuantidadeDistribuidaGratuitaSeduce).Column("quantidade_distribuida_gratuita_pelmelix");
             Map(x => x.QuantidadeDistribuidaGratuitaOutros).Column("quantidade_distribuida_gratuita_outros");
             Map(x => x.QuantidadeDisponivelVendaNormal).Column("quantidade_disponivel_venda_normal");
             Map(x => x.QuantidadeDisponivelVendaMeia).Column("quantidade_disponivel_venda_meia");

@@ -1,0 +1,11 @@
+namespace FENSATOR.Entities.Enums
+{
+    /// <summary>
+    /// Kind of address.
+    /// </summary>
+    public enum TipoEndereco
+    {
+        RESIDENCIAL,
+        COMERCIAL
+    }
+}
