@@ -1,0 +1,9 @@
+namespace FrameworkWebApi.Utilities.Files
+{
+    /// <summary>
+    /// A file download, built with FluentBuilder.
+    /// </summary>
+    public class FileDownload : FileResult
+    {
+    }
+}
