@@ -1,5 +1,3 @@
-using System.Globalization;
-
 namespace FrameworkWebApi.Entities
 {
     /// <summary>
@@ -18,14 +16,6 @@ namespace FrameworkWebApi.Entities
         public virtual string NomeCompleto()
         {
             return string.IsNullOrEmpty(Extensao) ? Nome : Nome + "." + Extensao;
-        }
-
-        /// <summary>
-        /// The file name with its extension and its size in MB, for display.
-        /// </summary>
-        public virtual string NomeCompletoComTamanho()
-        {
-            return string.Format(CultureInfo.GetCultureInfo("pt-BR"), "{0} ({1:0.##} MB)", NomeCompleto(), Tamanho);
         }
     }
 }

@@ -1,7 +1,5 @@
 using FENSATOR.Entities.Enums;
 using FrameworkWebApi.Models;
-using iTextSharp.text.pdf.qrcode;
-using Microsoft.Owin.Security.Provider;
 
 namespace FENSATOR.Models
 {

@@ -70,7 +70,7 @@ namespace FENSATOR.Utilities.PDF
 
                     __table.AddImageBorderLess(img);
 
-                    img = Image.GetInstance(PDF.ConstantsPDF.LogoPelmelix);
+                    img = Image.GetInstance(PDF.ConstantsPDF.LogoSeduce);
                     img.ScaleToFit(250f, 230f);
                     img.Alignment = Image.ALIGN_RIGHT;
 

@@ -369,7 +369,7 @@ namespace FENSATOR.Utilities.PDF
             }
             else
             {
-                doc.Add(Utils.NewTable(1).AddCell(ObterCelulaTopicos(null, null)));
+                doc.Add(Utils.NewTable(1).PushCell(ObterCelulaTopicos(null, null)));
             }
         }
         private static void AdicionarDivulgacao(ref Document doc, FichaInscricao fichaInscricao, ReferenciaConfigModel configuracoes, string aba = "")
@@ -383,7 +383,7 @@ namespace FENSATOR.Utilities.PDF
 
             doc.Add(
                 TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(Utils.NewTable(1), 1), 1)
-                .AddCell(ObterCelulaTopicos("- PLANO BÁSICO DE DIVULGAÇÃO")));
+                .PushCell(ObterCelulaTopicos("- PLANO BÁSICO DE DIVULGAÇÃO")));
 
             var pdfTable = TableHelpper.DefineGridHeaderColumns(Utils.NewTable(4), null, "Peça de divulgação", "Local de divulgação", "Período de exposição", "Público alvo");
 
@@ -403,7 +403,7 @@ namespace FENSATOR.Utilities.PDF
             }
 
             doc.Add(
-                TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(pdfTable, 1), 1).AddCell(ObterCelulaTopicos("- QUADRO DE RESUMO DAS PEÇAS DE DIVULGAÇÃO E DA INSERÇÃO DOS CRÉDITOS AO FUNDO CULTURAL")
+                TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(pdfTable, 1), 1).PushCell(ObterCelulaTopicos("- QUADRO DE RESUMO DAS PEÇAS DE DIVULGAÇÃO E DA INSERÇÃO DOS CRÉDITOS AO FUNDO CULTURAL")
             ));
 
             pdfTable = TableHelpper.DefineGridHeaderColumns(Utils.NewTable(3), null, "Peça de divulgação / Veículo", "Tamanho / Duração", "Posição das logomarcas e da frase de menção ao apoio do Fundo Cultural");
@@ -417,7 +417,7 @@ namespace FENSATOR.Utilities.PDF
                 );
             }
             
-            doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(pdfTable, 1), 1).AddCell(ObterCelulaTopicos("- RECURSOS UTILIZADOS NO PROJETO")));
+            doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(pdfTable, 1), 1).PushCell(ObterCelulaTopicos("- RECURSOS UTILIZADOS NO PROJETO")));
 
             // Three columns: source, value and percentage. The row label goes in first, and each
             // following call fills the next cell.
@@ -507,7 +507,7 @@ namespace FENSATOR.Utilities.PDF
             // it.
             if (configuracoes.DetalharRecursosUtilizados)
             {
-                doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(Utils.NewTable(1), 1), 1).AddCell(ObterCelulaTopicos("- INFORMAÇÕES SOBRE APOIOS FINANCEIROS DE OUTRAS FONTES")));
+                doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(Utils.NewTable(1), 1), 1).PushCell(ObterCelulaTopicos("- INFORMAÇÕES SOBRE APOIOS FINANCEIROS DE OUTRAS FONTES")));
 
                 var pdfApoiosOutrasFontes = TableHelpper.DefineGridHeaderColumns(Utils.NewTable(5), null, "Ano", "Mecanismo", "Projeto/Nº", "Situação", "Valor");
 
@@ -533,7 +533,7 @@ namespace FENSATOR.Utilities.PDF
                 doc.Add(pdfApoiosOutrasFontes);
             }
 
-            doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(Utils.NewTable(1), 1), 1).AddCell(ObterCelulaTopicos("- GERAÇÃO DE RENDA")));
+            doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(Utils.NewTable(1), 1), 1).PushCell(ObterCelulaTopicos("- GERAÇÃO DE RENDA")));
 
             // Both job counts are printed as the text they are stored in.
             var pdfGeracao = TableHelpper.DefineGridHeaderColumns(Utils.NewTable(2), null, "- Empregos Diretos", "16.2. Empregos Indiretos");
@@ -615,7 +615,7 @@ namespace FENSATOR.Utilities.PDF
             else
             {
 
-                doc.Add(Utils.NewTable(1).AddCell(ObterCelulaTopicos(null, null)));
+                doc.Add(Utils.NewTable(1).PushCell(ObterCelulaTopicos(null, null)));
             }
         }
         private static void AdicionarFormacao(ref Document doc, FichaInscricao fichaInscricao, ReferenciaConfigModel configuracoes, string aba = "")

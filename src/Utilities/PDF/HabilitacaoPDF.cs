@@ -66,7 +66,7 @@ namespace FENSATOR.Utilities.PDF
                     __cell.Border = 0;
                     __table.AddCell(__cell);
 
-                    img = Image.GetInstance(PDF.ConstantsPDF.LogoPelmelix);
+                    img = Image.GetInstance(PDF.ConstantsPDF.LogoSeduce);
                     img.ScaleToFit(250f, 230f);
                     img.Alignment = Image.ALIGN_RIGHT;
 
