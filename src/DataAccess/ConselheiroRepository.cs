@@ -1,6 +1,5 @@
 using FrameworkWebApi.DataAccess.NH;
 using FENSATOR.Entities.Inscricao;
-using NHibernate.Criterion;
 using System;
 using System.Linq;
 using FrameworkWebApi.Entities;

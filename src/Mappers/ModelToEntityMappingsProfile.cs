@@ -3,7 +3,6 @@ using FrameworkWebApi.Mappers;
 using FrameworkWebApi.Models;
 using FrameworkWebApi.Entities;
 using System.Collections.Generic;
-using FENSATOR.Commons;
 using FENSATOR.Models;
 using FENSATOR.DataAccess;
 using FENSATOR.Entities;
@@ -61,7 +60,7 @@ namespace FENSATOR.Mappers
             // TipoFase map below.
             CreateMap<FaseModel, Fase>()
                 .ForMember(d => d.Roles, opt => opt.UseDestinationValue())
-                .ForMember(d => d.Tipo, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverTipoFase>());
+                .ForMember(d => d.Tipo, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverTipoFase>());
 
             #endregion
             #region Role
@@ -141,9 +140,9 @@ namespace FENSATOR.Mappers
                 .ForMember(d => d.DataDeCriacao, opt => opt.Ignore())
                 .ForMember(d => d.DataDaUltimaAlteracao, opt => opt.Ignore())
                 .ForMember(d => d.UsuarioDaUltimaAlteracao, opt => opt.Ignore())
-                .ForMember(f => f.Escolaridade, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverEscolaridade>())
-                .ForMember(f => f.EscolaridadeSituacao, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverEscolaridadeSituacao>())
-                .ForMember(f => f.Atuacao, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverAtuacao>());//Faz o mapeamento da injeção pra entidade
+                .ForMember(f => f.Escolaridade, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverEscolaridade>())
+                .ForMember(f => f.EscolaridadeSituacao, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverEscolaridadeSituacao>())
+                .ForMember(f => f.Atuacao, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverAtuacao>());//Faz o mapeamento da injeção pra entidade
 
             CreateMap<EscolaridadeModel, Escolaridade>();
             CreateMap<EscolaridadeSituacaoModel, EscolaridadeSituacao>();
@@ -185,7 +184,7 @@ namespace FENSATOR.Mappers
             // Tipo goes through a resolver. The plain TipoLancamentoPlanilhaOrcamentaria map below
             // is for that member type.
             CreateMap<PlanilhaOrcamentariaModel, PlanilhaOrcamentaria>()
-                  .ForMember(d => d.Tipo, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverTipoLancamentoPlanilhaOrcamentaria>());
+                  .ForMember(d => d.Tipo, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverTipoLancamentoPlanilhaOrcamentaria>());
 
             CreateMap<TipoLancamentoPlanilhaOrcamentariaModel, TipoLancamentoPlanilhaOrcamentaria>();
 
@@ -209,13 +208,13 @@ namespace FENSATOR.Mappers
                 .ForMember(f => f.DataDaUltimaAlteracao, opt => opt.Ignore())
                 .ForMember(f => f.DataDeCriacao, opt => opt.Ignore())
                 .ForMember(f => f.UsuarioDaUltimaAlteracao, opt => opt.Ignore())
-                .ForMember(f => f.Edital, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverEdital>())
-                .ForMember(f => f.Modalidade, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverModalidade>())
-                .ForMember(f => f.Proponente, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverProponente>())
-                .ForMember(f => f.Modulo, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverModulo>())
-                .ForMember(f => f.Habilitador, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverHabilitador>())
-                .ForMember(f => f.SegmentoPrincipal, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverSegmento>())
-                .ForMember(f => f.NaturezaPrincipal, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverNatureza>())
+                .ForMember(f => f.Edital, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverEdital>())
+                .ForMember(f => f.Modalidade, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverModalidade>())
+                .ForMember(f => f.Proponente, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverProponente>())
+                .ForMember(f => f.Modulo, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverModulo>())
+                .ForMember(f => f.Habilitador, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverHabilitador>())
+                .ForMember(f => f.SegmentoPrincipal, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverSegmento>())
+                .ForMember(f => f.NaturezaPrincipal, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverNatureza>())
                 .ForMember(f => f.Segmentos, opt => opt.UseDestinationValue())
                 .ForMember(f => f.Naturezas, opt => opt.UseDestinationValue())
                 .ForMember(f => f.FichaTecnicaEquipe, opt => opt.UseDestinationValue())
@@ -318,9 +317,9 @@ namespace FENSATOR.Mappers
             // No audit fields are ignored here, unlike Proponente, so matching members on
             // Dirigente are written from the model.
             CreateMap<DirigenteModel, Dirigente>()
-          .ForMember(f => f.Escolaridade, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverDirigenteEscolaridade>())
-          .ForMember(f => f.EscolaridadeSituacao, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverDirigenteEscolaridadeSituacao>())
-          .ForMember(f => f.Atuacao, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverDirigenteAtuacao>());//Faz o mapeamento da injeção pra entidade
+          .ForMember(f => f.Escolaridade, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverDirigenteEscolaridade>())
+          .ForMember(f => f.EscolaridadeSituacao, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverDirigenteEscolaridadeSituacao>())
+          .ForMember(f => f.Atuacao, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverDirigenteAtuacao>());//Faz o mapeamento da injeção pra entidade
 
             #endregion
             #region Conselheiro
@@ -341,8 +340,8 @@ namespace FENSATOR.Mappers
 
             // Pontuacao and Criterio are set by resolvers, not from nested models.
             CreateMap<FichaInscricaoAvaliacaoCriterioModel, FichaInscricaoAvaliacaoCriterio>()
-                .ForMember(d => d.Pontuacao, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverPontuacao>())
-                .ForMember(d => d.Criterio, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverCriterio>());
+                .ForMember(d => d.Pontuacao, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverPontuacao>())
+                .ForMember(d => d.Criterio, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverCriterio>());
 
             #endregion
             #region AcoesPosteriores
@@ -351,7 +350,7 @@ namespace FENSATOR.Mappers
 
             // Tipo is set by a resolver; the TipoAcoesPosteriores map above covers the plain type.
             CreateMap<AcoesPosterioresModel, AcoesPosteriores>()
-                  .ForMember(d => d.Tipo, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverTipoAcoesPosteriores>());
+                  .ForMember(d => d.Tipo, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverTipoAcoesPosteriores>());
 
             #endregion
             #region Documentação
@@ -360,7 +359,7 @@ namespace FENSATOR.Mappers
             // instance, audit fields are untouched, and the file members come from the FileModel
             // base map.
             CreateMap<DocumentacaoModel, Documentacao>()
-                .ForMember(d => d.Tipo, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverTipoDocumentacao>())
+                .ForMember(d => d.Tipo, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverTipoDocumentacao>())
                 .ForMember(d => d.FichasVinculadas, opt => opt.UseDestinationValue())
                 .ForMember(d => d.DataDeCriacao, opt => opt.Ignore())
                 .ForMember(d => d.DataDaUltimaAlteracao, opt => opt.Ignore())
@@ -382,7 +381,7 @@ namespace FENSATOR.Mappers
 
             // Tipo is set by its own resolver; the rest follows the document pattern above.
             CreateMap<AlteracaoModel, Alteracao>()
-                .ForMember(d => d.Tipo, opt => opt.ResolveUsing<DataAccess.Mappings.CustomResolvers.CustomResolverTipoAlteracao>())
+                .ForMember(d => d.Tipo, opt => opt.MapFrom<DataAccess.Mappings.CustomResolvers.CustomResolverTipoAlteracao>())
                 .ForMember(d => d.FichasVinculadas, opt => opt.UseDestinationValue())
                 .ForMember(d => d.DataDeCriacao, opt => opt.Ignore())
                 .ForMember(d => d.DataDaUltimaAlteracao, opt => opt.Ignore())

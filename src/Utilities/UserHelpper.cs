@@ -8,7 +8,7 @@ namespace FENSATOR.Utilities
     {
         public static bool HasValue => Context.Current.Data != null;
 
-        public static string UserName => Context.Current.Data.UserName;
+        public static string UserName => Context.Current.Data?.UserName;
 
         public static int ReferenceYear => Context.Current.Reference.Year;
         public static string FirstUserRole => GetRoles().FirstOrDefault();

@@ -1,5 +1,4 @@
 using FENSATOR.Entities.PosAprovacao;
-using FENSATOR.Entities.Projetos.Arquivos;
 using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.Entities;
 using FrameworkWebApi.Models;

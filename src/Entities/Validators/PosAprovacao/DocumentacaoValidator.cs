@@ -1,6 +1,5 @@
 using System;
 using FENSATOR.Entities.PosAprovacao;
-using FENSATOR.Infrastructure;
 using FrameworkWebApi.DataAccess;
 using FrameworkWebApi.Entities;
 
