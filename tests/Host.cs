@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -57,6 +58,16 @@ namespace Fensator.Tests
                 var answer = client.PostAsync("http://127.0.0.1:5081/token", Json(new { userName = user, password })).Result;
                 return answer.IsSuccessStatusCode ? (string)JObject.Parse(answer.Content.ReadAsStringAsync().Result)["access_token"] : null;
             }
+        }
+
+        public static string Setting(string key) =>
+            System.Xml.Linq.XDocument.Load(Path.Combine(Root, "src/Web.config")).Descendants("add").First(x => (string)x.Attribute("key") == key).Attribute("value").Value;
+
+        /// <summary>Creates a login user at the sign-in stand-in, with password "senha".</summary>
+        public void CreateLogin(string user, params string[] roles)
+        {
+            using (var client = new HttpClient())
+                client.PostAsync("http://127.0.0.1:5081/users", Json(new { UserName = user, Password = "senha", Name = user, Identification = user + "@teste.br", Roles = roles })).Wait();
         }
 
         static StringContent Json(object body) => new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");

@@ -10,6 +10,6 @@ namespace FrameworkWebApi.Models
         public string UserName { get; set; }
         public string Name { get; set; }
         public string Identification { get; set; }
-        public Status Status { get; set; }
+        public Status Status { get; set; } = Status.Ativo;
     }
 }
