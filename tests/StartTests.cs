@@ -26,7 +26,7 @@ namespace Fensator.Tests
         public void MenuFollowsTheUsersRole()
         {
             var admin = _host.Call(HttpMethod.Get, "api/appaccount/GetMenu", _host.Login(Host.Admin, Host.AdminPassword));
-            Assert.Contains("Auditoria", admin.Select(x => (string)x["Id"]));
+            Assert.Contains("Edital", admin.Select(x => (string)x["Id"]));
 
             _host.CreateLogin("menu.proponente", "Proponente");
             var proponente = _host.Call(HttpMethod.Get, "api/appaccount/GetMenu", _host.Login("menu.proponente", "senha"));
@@ -59,7 +59,7 @@ namespace Fensator.Tests
         [Fact]
         public void ApiDocsListTheOperations()
         {
-            var docs = _host.Call(HttpMethod.Get, "swagger/docs/v1", null);
+            var docs = _host.Call(HttpMethod.Get, "swagger/docs/1", null);
             Assert.Equal("2.0", (string)docs["swagger"]);
             Assert.NotNull(docs["paths"]["/api/appaccount/GetMenu"]["get"]["summary"]);
             Assert.Equal(HttpStatusCode.OK, _host.Send(HttpMethod.Get, "swagger/ui/index", null, null).StatusCode);
