@@ -21,13 +21,13 @@ namespace Fensator.Tests
     {
         public const string Admin = "admin", AdminPassword = "admin-test-pw";
         public static readonly string Root = FindRoot();
-        public readonly string Url = "http://127.0.0.1:18080/";
+        public static readonly string Port = Environment.GetEnvironmentVariable("FENSATOR_TEST_PORT") ?? "18080", Url = $"http://127.0.0.1:{Port}/", SignIn = Setting("SIGNIN_URL");
         readonly Process _signIn, _web;
 
         public Host()
         {
             _signIn = Start("stubs/SignIn/bin/Debug/net48/SignInService.exe", $"--config src/Web.config --admin {Admin} --password {AdminPassword}");
-            _web = Start("stubs/Host/bin/Debug/net48/FensatorHost.exe", $"\"{Path.Combine(Root, "src")}\" 18080");
+            _web = Start("stubs/Host/bin/Debug/net48/FensatorHost.exe", $"\"{Path.Combine(Root, "src")}\" {Port}");
             for (var i = 0; i < 240; i++)
             {
                 try { if (Send(HttpMethod.Get, "", null, null).StatusCode == HttpStatusCode.OK) return; }
@@ -55,7 +55,7 @@ namespace Fensator.Tests
         {
             using (var client = new HttpClient())
             {
-                var answer = client.PostAsync("http://127.0.0.1:5081/token", Json(new { userName = user, password })).Result;
+                var answer = client.PostAsync(SignIn + "token", Json(new { userName = user, password })).Result;
                 return answer.IsSuccessStatusCode ? (string)JObject.Parse(answer.Content.ReadAsStringAsync().Result)["access_token"] : null;
             }
         }
@@ -67,7 +67,7 @@ namespace Fensator.Tests
         public void CreateLogin(string user, params string[] roles)
         {
             using (var client = new HttpClient())
-                client.PostAsync("http://127.0.0.1:5081/users", Json(new { UserName = user, Password = "senha", Name = user, Identification = user + "@teste.br", Roles = roles })).Wait();
+                client.PostAsync(SignIn + "users", Json(new { UserName = user, Password = "senha", Name = user, Identification = user + "@teste.br", Roles = roles })).Wait();
         }
 
         static StringContent Json(object body) => new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");

@@ -46,7 +46,7 @@ namespace Fensator.Tests
         public void TokenWithAnotherKeyOrAudienceIsNotAUser()
         {
             string Forge(byte[] key, string audience) => new JwtSecurityTokenHandler().WriteToken(new JwtSecurityToken(
-                "http://127.0.0.1:5081/", audience, new[] { new Claim("unique_name", "intruso"), new Claim("role", "Administrador") },
+                Host.Setting("ISSUER"), audience, new[] { new Claim("unique_name", "intruso"), new Claim("role", "Administrador") },
                 expires: System.DateTime.UtcNow.AddHours(1),
                 signingCredentials: new SigningCredentials(new SymmetricSecurityKey(key), SecurityAlgorithms.HmacSha256)));
 
