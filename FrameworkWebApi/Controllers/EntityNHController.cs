@@ -38,6 +38,10 @@ namespace FrameworkWebApi.Controllers
             return Mapper.Map<TModel>(_repository.Get(id));
         }
 
+        /// <summary>
+        /// The Process hook runs before validation, in the order of the project's own Post and Put
+        /// overrides (FichaInscricaoController); keep it so.
+        /// </summary>
         public virtual HttpResponseMessage Post([FromBody] TModel entityModel)
         {
             VerifyEmptyContract(() => entityModel == null);
