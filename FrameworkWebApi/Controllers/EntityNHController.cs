@@ -39,15 +39,14 @@ namespace FrameworkWebApi.Controllers
         }
 
         /// <summary>
-        /// The Process hook runs before validation, in the order of the project's own Post and Put
-        /// overrides (FichaInscricaoController); keep it so.
+        /// Validates before the Process hook, so refused data reaches no login user.
         /// </summary>
         public virtual HttpResponseMessage Post([FromBody] TModel entityModel)
         {
             VerifyEmptyContract(() => entityModel == null);
             var entity = MapPost(entityModel);
-            ProcessPost(entity, entityModel);
             _validator.ValidatePost(entity, _repository);
+            ProcessPost(entity, entityModel);
             _repository.Save(entity);
             return Request.CreateResponse(HttpStatusCode.Created, ((Entity)entity).Id);
         }
@@ -57,8 +56,8 @@ namespace FrameworkWebApi.Controllers
             VerifyEmptyContract(() => entityModel == null);
             var entity = Load(entityModel.Id);
             MapPut(entityModel, entity);
-            ProcessPut(entity, entityModel);
             _validator.ValidatePut(entity, _repository);
+            ProcessPut(entity, entityModel);
             _repository.Update(entity);
         }
 

@@ -40,7 +40,8 @@ namespace FrameworkWebApi.Controllers
         {
             var entity = _repository.Session.Get<TEntity>(model.Id);
             if (entity == null) throw new HttpResponseException(HttpStatusCode.NotFound);
-            Mapper.Map(model, entity);
+            entity.Year = model.Year;
+            entity.Status = model.Status;
             Write(entity);
         }
 

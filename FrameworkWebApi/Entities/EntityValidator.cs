@@ -53,9 +53,15 @@ namespace FrameworkWebApi.Entities
             return PropertyIsValid(NameOf(property), rule, message);
         }
 
+        /// <summary>
+        /// A rule that reads a missing value (NullReferenceException) fails.
+        /// </summary>
         protected bool PropertyIsValid(string propertyName, Func<T, bool> rule, string message)
         {
-            if (rule(_entity))
+            bool valid;
+            try { valid = rule(_entity); }
+            catch (NullReferenceException) { valid = false; }
+            if (valid)
                 return true;
             AddValidation(propertyName, message);
             return false;

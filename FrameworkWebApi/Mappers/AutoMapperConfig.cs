@@ -36,7 +36,8 @@ namespace FrameworkWebApi.Mappers
                 .ForMember(d => d.DataDaUltimaAlteracao, opt => opt.Ignore())
                 .ForMember(d => d.UsuarioDaUltimaAlteracao, opt => opt.Ignore());
             CreateMap<Reference, ReferenceModel>();
-            CreateMap<ReferenceModel, Reference>();
+            // A new object, never mapped into a loaded year, which would rewrite it.
+            CreateMap<ReferenceModel, Reference>().ConvertUsing(m => m == null ? null : new Reference { Id = m.Id, Year = m.Year, Status = m.Status });
         }
     }
 }

@@ -414,7 +414,8 @@ namespace FENSATOR.Controllers
             fichaInscricao.Habilitacao.UsuarioHabilitadoHabilitacao = UserHelpper.UserName;
             fichaInscricao.Habilitacao.DataHabilitacao = DateTime.Now;
 
-            fichaInscricao.Habilitador =
+            // The first habilitador keeps the form: another one is refused by the validator.
+            fichaInscricao.Habilitador = fichaInscricao.Habilitador ??
                 new EntityRepository<Entities.Habilitador>(_repository.Session).FirstOrDefault(x
                     => x.Usuario == fichaInscricao.Habilitacao.UsuarioHabilitadoHabilitacao);
 

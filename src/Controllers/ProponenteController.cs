@@ -22,6 +22,7 @@ using FrameworkWebApi.Utilities.Builders;
 
 namespace FENSATOR.Controllers
 {
+    [CustomExceptionFilter]
     [RoutePrefix("api/proponente")]
     public class ProponenteController : EntityNHController<FENSATOR.Entities.Proponente, FENSATOR.Models.ProponenteModel>
     {

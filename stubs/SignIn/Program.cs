@@ -56,7 +56,7 @@ namespace SignInService
                     var path = c.Request.Url.AbsolutePath.Substring(root.Length).TrimEnd('/');
                     var body = JsonConvert.DeserializeObject<User>(new StreamReader(c.Request.InputStream).ReadToEnd()) ?? new User();
                     var method = c.Request.HttpMethod;
-                    var user = users.FirstOrDefault(u => string.Equals(u.UserName, method == "DELETE" ? Uri.UnescapeDataString(path.Substring(path.IndexOf('/') + 1)) : body.UserName, StringComparison.OrdinalIgnoreCase));
+                    var user = users.FirstOrDefault(u => string.Equals(u.UserName, method == "DELETE" || method == "GET" ? Uri.UnescapeDataString(path.Substring(path.IndexOf('/') + 1)) : body.UserName, StringComparison.OrdinalIgnoreCase));
                     if (method == "POST" && path == "token")
                     {
                         if (user == null || user.Password != body.Password || user.Status != 1) { status = 400; answer = "{\"error\":\"invalid_grant\"}"; }
@@ -81,6 +81,11 @@ namespace SignInService
                     {
                         if (user == null) status = 404;
                         else users.Remove(user);
+                    }
+                    else if (method == "GET" && path.StartsWith("users/"))
+                    {
+                        if (user == null) status = 404;
+                        else answer = JsonConvert.SerializeObject(new { user.UserName, user.Name, user.Identification, user.Roles, user.Status });
                     }
                     else status = 404;
                     if (status == 200 && path != "token") Save();

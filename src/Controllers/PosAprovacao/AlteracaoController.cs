@@ -20,6 +20,7 @@ namespace FENSATOR.Controllers.PosAprovacao
     using System.Web.Http;
     using File = FrameworkWebApi.Entities.File
     ;
+    [FrameworkWebApi.Filters.CustomExceptionFilter]
     [RoutePrefix("api/alteracao")]
     public class AlteracaoController : EntityNHController<Alteracao, AlteracaoModel>
     {

@@ -19,6 +19,7 @@ namespace FENSATOR.Controllers.PosAprovacao
     using System.Web.Http;
     using File = FrameworkWebApi.Entities.File;
 
+    [FrameworkWebApi.Filters.CustomExceptionFilter]
     [RoutePrefix("api/formularioTrimestral")]
     public class FormularioTrimestralController : EntityNHController<FormularioTrimestral, FormularioTrimestralModel>
     {
