@@ -194,7 +194,7 @@ namespace FENSATOR.Utilities.PDF
                 gd("- DEMOCRATIZAÇÃO", fichaInscricao.DemocratizacaoProjeto, ref doc);
             }
 
-            if (configuracoes.TextoLivre.UsarDemocratizacaoProjeto)
+            if (configuracoes.TextoLivre.UsarDesdobramentoProjeto)
             {
                 gd("- DESDOBRAMENTO E GERENCIAMENTO DA PROPOSTA", fichaInscricao.DesdobramentoProjeto, ref doc);
             }
