@@ -128,13 +128,13 @@ namespace FENSATOR.DataAccess.PosAprovacao
         }
 
         /// <summary>
-        /// The applicant's submissions across their applications, with the applications they can link.
+        /// The applicant id is passed where GetAlteracoesAprovacao expects an application id.
         /// </summary>
         public AlteracaoFichaModel GetAlteracoesFichas(int idProponente)
         {
             var alteracoesAprovacao = new AlteracaoFichaModel()
             {
-                Alteracao = AutoMapper.Mapper.Map<IList<AlteracaoModel>>(GetDocumentos(idProponente)),
+                Alteracao = AutoMapper.Mapper.Map<IList<AlteracaoModel>>(GetAlteracoesAprovacao(idProponente)),
                 FichasDisponiveis = GetFichasDisponiveisParaAlteracao(idProponente)
             };
 

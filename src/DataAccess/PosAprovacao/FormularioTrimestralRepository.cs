@@ -131,13 +131,13 @@ namespace FENSATOR.DataAccess.PosAprovacao
         }
 
         /// <summary>
-        /// The applicant's submissions across their applications, with the applications they can link.
+        /// The applicant id goes to GetAlteracoesAprovacao, which filters on application id.
         /// </summary>
         public FormularioTrimestralFichaModel GetAlteracoesFichas(int idProponente)
         {
             var formularioTrimestralAprovacao = new FormularioTrimestralFichaModel()
             {
-                FormularioTrimestral = AutoMapper.Mapper.Map<IList<FormularioTrimestralModel>>(GetDocumentos(idProponente)),
+                FormularioTrimestral = AutoMapper.Mapper.Map<IList<FormularioTrimestralModel>>(GetAlteracoesAprovacao(idProponente)),
                 FichasDisponiveis = GetFichasDisponiveisParaAlteracao(idProponente)
             };
 

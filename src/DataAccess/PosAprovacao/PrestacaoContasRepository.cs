@@ -131,13 +131,14 @@ namespace FENSATOR.DataAccess.PosAprovacao
         }
 
         /// <summary>
-        /// The applicant's submissions across their applications, with the applications they can link.
+        /// The applicant id is passed to GetAlteracoesAprovacao, which filters by application id,
+        /// so documents are matched to the application whose id equals this number.
         /// </summary>
         public PrestacaoContasFichaModel GetAlteracoesFichas(int idProponente)
         {
             var prestacaoContasFicha = new PrestacaoContasFichaModel()
             {
-                PrestacaoContas = AutoMapper.Mapper.Map<IList<PrestacaoContasModel>>(GetDocumentos(idProponente)),
+                PrestacaoContas = AutoMapper.Mapper.Map<IList<PrestacaoContasModel>>(GetAlteracoesAprovacao(idProponente)),
                 FichasDisponiveis = GetFichasDisponiveisParaAlteracao(idProponente)
             };
 
