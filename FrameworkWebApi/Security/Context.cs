@@ -35,15 +35,21 @@ namespace FrameworkWebApi.Security
         public UserData Data { get; }
 
         /// <summary>
-        /// The reference year whose status is Ativo.
+        /// The reference year whose status is Ativo, read once per request.
         /// </summary>
         public Reference Reference
         {
             get
             {
+                var items = HttpContext.Current?.Items;
+                _reference = _reference ?? items?[typeof(Reference)] as Reference;
                 if (_reference == null)
+                {
                     using (var repository = new EntityRepository<Reference>())
                         _reference = repository.FirstOrDefault(x => x.Status == Status.Ativo);
+                    if (items != null)
+                        items[typeof(Reference)] = _reference;
+                }
                 return _reference;
             }
         }
