@@ -43,14 +43,18 @@ namespace Fensator.Tests
             foreach (var (path, perYear) in new[] { ("api/segmento", "api/segmento/GetSegmentosPorReferencia"), ("api/natureza", "api/natureza/GetNaturezasPorReferencia") })
             {
                 var name = Unique("Lista ");
-                var id = (int)_host.Call(HttpMethod.Post, path, _admin, new { Descricao = name, Referencia = current, Formacao = true, SegmentoProprioFicha = true });
+                // The old one first, so the year's row never has the reference's own id.
                 var old = (int)_host.Call(HttpMethod.Post, path, _admin, new { Descricao = name + " antiga", Referencia = new { Id = otherYear } });
-                Assert.Equal(new[] { id }, Get(perYear).Where(x => ((string)x["Descricao"]).StartsWith(name)).Select(x => (int)x["Id"]));
+                var id = (int)_host.Call(HttpMethod.Post, path, _admin, new { Descricao = name, Referencia = current, Formacao = true, SegmentoProprioFicha = true });
+                var listed = Get(perYear).Where(x => ((string)x["Descricao"]).StartsWith(name)).ToArray();
+                Assert.Equal(new[] { id }, listed.Select(x => (int)x["Id"]));
                 Assert.Equal(2, Get(path).Count(x => ((string)x["Descricao"]).StartsWith(name)));
 
-                // The year travels by id only: the year itself stays as it is.
-                _host.Call(HttpMethod.Put, path, _admin, new { Id = id, Descricao = name + " b", Referencia = new { Id = (int)current["Id"] } });
+                // The row goes back as the year's list gave it: its year stays, and the year itself is not rewritten.
+                listed[0]["Descricao"] = name + " b";
+                _host.Call(HttpMethod.Put, path, _admin, listed[0]);
                 Assert.Equal(name + " b", (string)Get(path + "/" + id)["Descricao"]);
+                Assert.Equal((int)current["Id"], (int)Get(path + "/" + id)["Referencia"]["Id"]);
                 Assert.Equal(current.ToString(), Get("api/reference/" + current["Id"]).ToString());
 
                 foreach (var x in new[] { id, old }) _host.Call(HttpMethod.Delete, path + "/" + x, _admin);

@@ -22,7 +22,7 @@ namespace FENSATOR.DataAccess
             var referencia = UserHelpper.ReferenceYear;
 
             var result = Session.CreateSQLQuery(
-                "Select Nat.id, Nat.descricao, Nat.formacao, Ref.id " +
+                "Select Nat.id, Nat.descricao, Nat.formacao, Ref.id as id_referencia " +
                 "From Cultura.Fensator.Natureza Nat Inner Join Cultura.Fensator.Referencia Ref on Ref.id = Nat.id_referencia " +
                 "Where Ref.ano = :ref Order By Nat.id").SetInt32("ref", referencia);
             var lista = result.List<object[]>().ToList();

@@ -17,7 +17,7 @@ namespace FENSATOR.DataAccess
         {
             var refAno = UserHelpper.ReferenceYear;
             var sqlQuery = Session.CreateSQLQuery(
-                @"Select Seg.id, Seg.descricao, Ref.id, Seg.segmento_proprio_ficha
+                @"Select Seg.id, Seg.descricao, Ref.id as id_referencia, Seg.segmento_proprio_ficha
                                  From Cultura.Fensator.Segmento Seg Inner Join Cultura.Fensator.Referencia Ref on Ref.id = Seg.id_referencia Where Ref.ano = :ref
                                  Order By Seg.id")
                 .SetInt32("ref", refAno);
