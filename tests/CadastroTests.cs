@@ -53,8 +53,9 @@ namespace Fensator.Tests
                 // The row goes back as the year's list gave it: its year stays, and the year itself is not rewritten.
                 listed[0]["Descricao"] = name + " b";
                 _host.Call(HttpMethod.Put, path, _admin, listed[0]);
-                Assert.Equal(name + " b", (string)Get(path + "/" + id)["Descricao"]);
-                Assert.Equal((int)current["Id"], (int)Get(path + "/" + id)["Referencia"]["Id"]);
+                var saved = Get(path + "/" + id);
+                Assert.Equal(name + " b", (string)saved["Descricao"]);
+                Assert.Equal((int)current["Id"], (int)saved["Referencia"]["Id"]);
                 Assert.Equal(current.ToString(), Get("api/reference/" + current["Id"]).ToString());
 
                 foreach (var x in new[] { id, old }) _host.Call(HttpMethod.Delete, path + "/" + x, _admin);
