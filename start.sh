@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 ADMIN=${1:-admin}
 PASSWORD=${2:-$(head -c 12 /dev/urandom | base64 | tr -d '/+=')}
 PORT=${PORT:-8080}
-STATE=${FENSATOR_STATE:-$HOME/.fensator}
+STATE=${FENSATOR_STATE:-$([ "$(id -u)" = 0 ] && echo /var/lib/fensator || echo "$HOME/.fensator")}
 mkdir -p "$STATE"
 dotnet build Fensator.slnx -nologo -v q
 bash db/setup.sh "$STATE/pg"
