@@ -75,6 +75,7 @@ namespace Fensator.Tests
         {
             Assert.Equal(new[] { "A descrição do segmento é obrigatória." }, Refused(HttpMethod.Post, "api/segmento", new { Descricao = "", Referencia = new { Id = 1 } }));
             Assert.Equal(new[] { "A descrição da netureza é obrigatória.", "A referência é obrigatória." }, Refused(HttpMethod.Post, "api/natureza", new { Descricao = "" }));
+            Assert.Equal(new[] { "A descrição da netureza é obrigatória." }, Refused(HttpMethod.Post, "api/natureza", new { Referencia = new { Id = 1 } }));
             Assert.Contains("A descricao é obrigatória.", Refused(HttpMethod.Post, "api/tipodocumento", new { TipoPessoa = 1 }));
         }
 

@@ -89,6 +89,15 @@ namespace Fensator.Tests
                 "As modalidades do edital são obrigatórias.", "O peso dos critérios de avaliação do edital é obrigatório." },
                 JArray.Parse(response.Content.ReadAsStringAsync().Result).Select(x => (string)x));
             Assert.DoesNotContain("Edital inválido", Get("api/edital/GetEditais").Select(x => (string)x["Descricao"]));
+
+            // Phase and post-approval types left at id 0.
+            response = _host.Send(HttpMethod.Post, "api/edital", _admin, new
+            {
+                Descricao = "Edital sem tipos", Fases = new[] { new { Descricao = "Inscrição", DataInicio = Day(1), DataFim = Day(10), Tipo = new { Id = 0 } } },
+                AcoesPosteriores = new[] { new { DataInicio = Day(60), DataFim = Day(90), Tipo = new { Id = 0 } } }
+            });
+            Assert.Equal(HttpStatusCode.BadRequest, response.StatusCode);
+            Assert.Contains("O tipo das fases do edital é obrigatório.", JArray.Parse(response.Content.ReadAsStringAsync().Result).Select(x => (string)x));
         }
 
         /// <summary>Makes a new year the active one for the action, then gives the activity back to the year that had it.</summary>

@@ -32,10 +32,17 @@ namespace Fensator.Tests
 
             var salva = Get(Abrir + id, p.Token)["FichaInscricao"];
             salva["PlanilhaOrcamentaria"][0]["Descricao"] = "Figurino";
+            // Another nature and segment of the year in place of the posted ones, same count.
+            var adm = _host.Admin();
+            var natureza = (int)_host.Call(HttpMethod.Post, "api/natureza", adm, new { Descricao = Dados.Unico("Natureza "), Referencia = c.Modelo["Referencia"], Formacao = false });
+            var segmento = (int)_host.Call(HttpMethod.Post, "api/segmento", adm, new { Descricao = Dados.Unico("Segmento "), Referencia = c.Modelo["Referencia"], SegmentoProprioFicha = false });
+            salva["Naturezas"][0]["Id"] = salva["NaturezaPrincipal"]["Id"] = natureza;
+            salva["Segmentos"][0]["Id"] = salva["SegmentoPrincipal"]["Id"] = segmento;
             salva["FichaTecnicaConvidados"] = JToken.FromObject(new[] { new { Nome = "Beto", Funcao = "Ator", Curriculo = Dados.Arquivo("cv"), CartaAceite = Dados.Arquivo("carta") } });
             _host.Call(HttpMethod.Put, Salve, p.Token, salva);
             salva = Get(Abrir + id, p.Token)["FichaInscricao"];
             Assert.Equal(("Figurino", "Beto", false), ((string)salva["PlanilhaOrcamentaria"][0]["Descricao"], (string)salva["FichaTecnicaConvidados"][0]["Nome"], (bool)salva["FichaFinalizada"]));
+            Assert.Equal((natureza, segmento), ((int)salva["Naturezas"].Single()["Id"], (int)salva["Segmentos"].Single()["Id"]));
 
             Assert.Equal(new[]
             {
@@ -73,6 +80,14 @@ namespace Fensator.Tests
             var errada = Dados.Ficha(c);
             errada["PlanilhaOrcamentaria"][0]["Total"] = 900;
             Assert.Equal(new[] { "Existe algum item da planilha orçamentária que está com o valor total incorreto." }, _host.Erros(HttpMethod.Post, Salve, outro.Token, errada));
+
+            // No call, modality or module chosen (id 0), and no project end where an activity has none: messages, not a failure.
+            var semModulo = Dados.Ficha(c);
+            foreach (var campo in new[] { "Edital", "Modalidade", "Modulo", "SegmentoPrincipal", "NaturezaPrincipal", "Habilitador" }) semModulo[campo] = JObject.FromObject(new { Id = 0 });
+            foreach (var rota in new[] { Salve, "api/fichainscricao" }) Assert.Contains("O módulo da ficha é obrigatório.", _host.Erros(HttpMethod.Post, rota, outro.Token, semModulo));
+            var semFim = Dados.Ficha(c);
+            semFim["DataFim"] = semFim["AtividadesEstrategiasDeAcao"][0]["DataFim"] = null;
+            Assert.Contains("A data fim do projeto é obrigatório.", _host.Erros(HttpMethod.Post, "api/fichainscricao", outro.Token, semFim));
         }
 
         [Fact]
@@ -86,9 +101,11 @@ namespace Fensator.Tests
             ficha["ProprietarioIntelectualParticipaOutrosProjetos"] = false;
             ficha["DeclaracaoProprietarioIntelectual"] = Dados.Arquivo("declaracao autora");
             ficha["FichaTecnicaConvidados"] = JToken.FromObject(new[] { new { Nome = "Beto", Funcao = "Ator", Curriculo = Dados.Arquivo("cv convidado"), CartaAceite = Dados.Arquivo("carta convidado") } });
-            var id = (int)_host.Call(HttpMethod.Post, "api/fichainscricao", _host.Proponente().Token, ficha);
+            var dono = _host.Proponente().Token;
+            var id = (int)_host.Call(HttpMethod.Post, "api/fichainscricao", dono, ficha);
 
             var adm = _host.Admin();
+            var outro = _host.Proponente().Token;
             var f = Get("api/fichainscricao/" + id, adm);
             foreach (var (rota, arquivo) in new[]
             {
@@ -97,9 +114,13 @@ namespace Fensator.Tests
                 ("GetDeclaracaoProprietarioIntelectual", f["DeclaracaoProprietarioIntelectual"]), ("GetArquivoAnexoFichaInscricao", f["Anexo"])
             })
             {
-                var baixado = _host.Call(HttpMethod.Post, $"api/fichainscricao/{rota}/{arquivo["Id"]}", adm);
-                Assert.Equal(arquivo["Nome"] + ".pdf", (string)baixado["FileName"]);
-                Assert.Equal("%PDF " + arquivo["Nome"], Encoding.UTF8.GetString(Convert.FromBase64String((string)baixado["Content"])));
+                foreach (var token in new[] { adm, dono })
+                {
+                    var baixado = _host.Call(HttpMethod.Post, $"api/fichainscricao/{rota}/{arquivo["Id"]}", token);
+                    Assert.Equal(arquivo["Nome"] + ".pdf", (string)baixado["FileName"]);
+                    Assert.Equal("%PDF " + arquivo["Nome"], Encoding.UTF8.GetString(Convert.FromBase64String((string)baixado["Content"])));
+                }
+                Assert.Equal(JTokenType.Null, _host.Call(HttpMethod.Post, $"api/fichainscricao/{rota}/{arquivo["Id"]}", outro).Type);
             }
         }
 

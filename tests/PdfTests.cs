@@ -63,7 +63,7 @@ namespace Fensator.Tests
                 "PROPRIETÁRIO INTELECTUAL DO PROJETO", "Observação final",
                 "PRINCIPAIS METAS A ATINGIR", "Espetáculo", "Goiânia / GO", "Ensaios", $"Data de Início: 01/02/{c.Ano} - Data fim: 01/06/{c.Ano}",
                 "FICHA TÉCNICA EQUIPE", "Ana", "Direção", "FICHA TÉCNICA CONVIDADOS", "Bia", "Ingressos", "R$ 250,00",
-                "PLANO BÁSICO DE DIVULGAÇÃO", "Cartaz", "Rodapé", "GERAÇÃO DE RENDA",
+                "PLANO BÁSICO DE DIVULGAÇÃO", "Cartaz", "Rodapé", "RECURSOS UTILIZADOS NO PROJETO", "Recursos solicitados ao Fundo de", "Outras Fontes", "GERAÇÃO DE RENDA",
                 "PLANILHA ORÇAMENTÁRIA", "Cenário", "ANEXOS", "anexo", "http://127.0.0.1/video",
                 "ANEXO III", "TIPO DE FORMAÇÃO: Oficina", "NOME DO CURSO/OFICINA: Oficina de máscaras", "Máscaras de papel", "Nº DE TURMAS: 3", "R$ 20,00");
             Assert.Matches(@"\n12 +30\s", text);
@@ -103,6 +103,14 @@ namespace Fensator.Tests
             Has(text, "DADOS DE IDENTIFICAÇÃO DO PROJETO", "Valor do prêmio");
             foreach (var secao in new[] { "PROPRIETÁRIO INTELECTUAL", "PRINCIPAIS METAS", "FICHA TÉCNICA", "DIVULGAÇÃO", "PLANILHA", "ANEXOS" })
                 Assert.DoesNotContain(secao, text);
+
+            // A company whose director, not the company, is a public servant.
+            var empresa = ProponenteTests.PessoaJuridica(Dados.Unico("empresa"));
+            empresa["Dirigente"]["FuncionarioPublico"] = true;
+            _host.Call(HttpMethod.Post, "api/proponente", null, empresa);
+            token = _host.Login((string)empresa["Usuario"], "senha");
+            text = Pdf($"GetFichaInscricaoPdfAba/{_host.FichaFinalizada(c, token)}/outra", token);
+            Has(text, "Pessoa Jurídica", "Dirigente é funcionário público do estado de Solsalor?: SIM");
         }
 
         [Fact]

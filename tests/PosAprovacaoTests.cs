@@ -71,6 +71,7 @@ namespace Fensator.Tests
             var ruim = Envio(Dados.Unico("x"), "");
             ruim["Extensao"] = "docx";
             ruim["Tamanho"] = 21;
+            ruim["Tipo"]["Id"] = 0;
             var recusado = _host.Send(HttpMethod.Post, api, d.Token, ruim);
             Assert.Equal(HttpStatusCode.BadRequest, recusado.StatusCode);
             Assert.Equal(new[] { "O tamanho máximo do documento é de 20MB", "A solicitação é obrigatória", "O documento precisa ser do tipo PDF" },
@@ -84,6 +85,7 @@ namespace Fensator.Tests
             Assert.Equal(new[] { a, b }, meus.Select(x => (int)x["Id"]).OrderBy(x => x));
             Assert.Equal(new[] { 1, 2 }, meus.Select(x => (int)x["Linha"]));
             Assert.Empty(_host.Call(HttpMethod.Get, api, d.Outro));
+            Assert.Equal(JTokenType.Null, _host.Call(HttpMethod.Post, $"{api}/Download/{a}", d.Outro).Type);
 
             var arquivo = _host.Call(HttpMethod.Post, $"{api}/Download/{a}", d.Token);
             Assert.Equal(nome + ".pdf", (string)arquivo["FileName"]);

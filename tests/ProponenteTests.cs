@@ -14,7 +14,7 @@ namespace Fensator.Tests
         readonly Host _host;
         public ProponenteTests(Host host) { _host = host; }
 
-        static JObject PessoaJuridica(string usuario)
+        internal static JObject PessoaJuridica(string usuario)
         {
             var dirigente = Dados.PessoaFisica(Dados.Unico("dirigente"));
             foreach (var campo in new[] { "Tipo", "Usuario", "Senha", "RG" }) dirigente.Remove(campo);
@@ -52,6 +52,7 @@ namespace Fensator.Tests
             perfil = Perfil(token);
             Assert.Equal("Avenida 2", (string)perfil["Dirigente"]["Endereco"]["Logradouro"]);
             Assert.Equal("nova.pdf %PDF nova", Texto(_host.Call(HttpMethod.Post, "api/proponente/GetDeclaracaoDirigente/" + perfil["Dirigente"]["Declaracao"]["Id"], token)));
+            Assert.Equal(JTokenType.Null, _host.Call(HttpMethod.Post, "api/proponente/GetDeclaracaoDirigente/" + perfil["Dirigente"]["Declaracao"]["Id"], _host.Proponente().Token).Type);
             using (var client = new HttpClient())
                 Assert.Equal("Companhia Renomeada", (string)JObject.Parse(client.GetStringAsync(Host.SignIn + "users/" + usuario).Result)["Name"]);
         }
@@ -70,7 +71,9 @@ namespace Fensator.Tests
             pessoa["Cpf"] = cpf;
             _host.Call(HttpMethod.Post, "api/proponente", null, pessoa);
             var token = _host.Login(usuario, "senha");
-            Assert.Equal("declaracao.pdf %PDF declaracao", Texto(_host.Call(HttpMethod.Post, "api/proponente/GetDeclaracaoProponente/" + Perfil(token)["Declaracao"]["Id"], token)));
+            var declaracao = "api/proponente/GetDeclaracaoProponente/" + Perfil(token)["Declaracao"]["Id"];
+            Assert.Equal("declaracao.pdf %PDF declaracao", Texto(_host.Call(HttpMethod.Post, declaracao, token)));
+            Assert.Equal(JTokenType.Null, _host.Call(HttpMethod.Post, declaracao, _host.Proponente().Token).Type);
 
             var outra = Dados.PessoaFisica(Dados.Unico("prop"));
             outra["Cpf"] = cpf;
@@ -78,6 +81,14 @@ namespace Fensator.Tests
             var empresa = PessoaJuridica(Dados.Unico("empresa"));
             empresa["Cnpj"] = Errado((string)empresa["Cnpj"]);
             Assert.Equal(new[] { "O CNPJ do proponente está inválido." }, _host.Erros(HttpMethod.Post, "api/proponente", null, empresa));
+
+            // Lists left at id 0: the required messages, not a failure.
+            empresa = PessoaJuridica(Dados.Unico("empresa"));
+            foreach (var campo in new[] { "Atuacao", "Escolaridade", "EscolaridadeSituacao" }) empresa["Dirigente"][campo] = JObject.FromObject(new { Id = 0 });
+            Assert.Contains("A escolaridade do dirigente é obrigatória.", _host.Erros(HttpMethod.Post, "api/proponente", null, empresa));
+            pessoa = Dados.PessoaFisica(Dados.Unico("prop"));
+            foreach (var campo in new[] { "Atuacao", "Escolaridade", "EscolaridadeSituacao" }) pessoa[campo] = JObject.FromObject(new { Id = 0 });
+            Assert.Contains("A escolaridade do proponente é obrigatória.", _host.Erros(HttpMethod.Post, "api/proponente", null, pessoa));
         }
     }
 }

@@ -99,6 +99,9 @@ namespace Fensator.Tests
             tela["IdFichaInscricao"] = ficha;
             tela["CriteriosAvaliacao"][0]["Pontuacao"] = c.Modelo["PontuacoesAvaliacao"][1];
             Assert.Equal(new[] { "Existe critério de avaliação sem justificativa definida." }, Erros("AvaliarFichaInscricao", conselheiro.Token, tela));
+            tela["CriteriosAvaliacao"][0]["Pontuacao"] = JObject.FromObject(new { Id = 0 });
+            tela["CriteriosAvaliacao"][0]["Criterio"] = JObject.FromObject(new { Id = 0 });
+            Assert.Contains("A pontuação deve ser informada.", Erros("AvaliarFichaInscricao", conselheiro.Token, tela));
             _host.Avalie(c, ficha, conselheiro.Token, 1);
             var avaliacao = Get(Api + ficha, p.Token)["Avaliacao"];
             Assert.Equal((8m, true, conselheiro.Id, conselheiro.Usuario), ((decimal)avaliacao["NotaFinal"], (bool)avaliacao["Classificado"], (int)avaliacao["Conselheiro"], (string)avaliacao["UsuarioAvaliacao"]));

@@ -63,7 +63,7 @@ namespace FENSATOR.Controllers
                 Roles = new List<string>() { "Conselheiro" }
             };
 
-            var accountController = new AccountController();
+            using var accountController = new AccountController();
             accountController.Post(userModel);
         }
 
@@ -75,7 +75,7 @@ namespace FENSATOR.Controllers
         {
             base.ProcessPut(conselheiro, conselheiroModel);
 
-            var accountController = new AccountController();
+            using var accountController = new AccountController();
             var userModel = new UserPutModel()
             {
                 UserName = conselheiro.Usuario,
@@ -93,7 +93,7 @@ namespace FENSATOR.Controllers
         {
             base.ProcessDelete(conselheiro);
 
-            var accountController = new AccountController();
+            using var accountController = new AccountController();
             accountController.Delete(conselheiro.Usuario);
         }
 

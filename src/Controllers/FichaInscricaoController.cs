@@ -202,6 +202,9 @@ namespace FENSATOR.Controllers
             var entityRepository = new EntityRepositoryBase<FichaTecnicaEquipeCurriculo>(this._repository.Session);
  
             var fileEntity = entityRepository.FirstOrDefault(x => x.Id == id);
+
+            if (fileEntity == null || !PodeBaixarArquivoDaFicha(x => x.FichaTecnicaEquipe.Any(e => e.Curriculo.Id == id)))
+                return null;
  
             return FileFluentBuilder<FileDownload>.Build.ByteArray(fileEntity.Conteudo).FileName(fileEntity.NomeCompleto()).ConvertToBase64();
         }
@@ -214,6 +217,9 @@ namespace FENSATOR.Controllers
 
             var fileEntity = entityRepository.FirstOrDefault(x => x.Id == id);
 
+            if (fileEntity == null || !PodeBaixarArquivoDaFicha(x => x.FichaTecnicaEquipe.Any(e => e.CartaAceite.Id == id)))
+                return null;
+
             return FileFluentBuilder<FileDownload>.Build.ByteArray(fileEntity.Conteudo).FileName(fileEntity.NomeCompleto()).ConvertToBase64();
         }
 
@@ -224,6 +230,9 @@ namespace FENSATOR.Controllers
             var entityRepository = new EntityRepositoryBase<FichaTecnicaConvidadoCurriculo>(this._repository.Session);
 
             var fileEntity = entityRepository.FirstOrDefault(x => x.Id == id);
+
+            if (fileEntity == null || !PodeBaixarArquivoDaFicha(x => x.FichaTecnicaConvidados.Any(e => e.Curriculo.Id == id)))
+                return null;
 
             return FileFluentBuilder<FileDownload>.Build.ByteArray(fileEntity.Conteudo).FileName(fileEntity.NomeCompleto()).ConvertToBase64();
         }
@@ -236,6 +245,9 @@ namespace FENSATOR.Controllers
 
             var fileEntity = entityRepository.FirstOrDefault(x => x.Id == id);
 
+            if (fileEntity == null || !PodeBaixarArquivoDaFicha(x => x.FichaTecnicaConvidados.Any(e => e.CartaAceite.Id == id)))
+                return null;
+
             return FileFluentBuilder<FileDownload>.Build.ByteArray(fileEntity.Conteudo).FileName(fileEntity.NomeCompleto()).ConvertToBase64();
         }
         
@@ -247,6 +259,9 @@ namespace FENSATOR.Controllers
 
             var fileEntity = entityRepository.FirstOrDefault(x => x.Id == id);
 
+            if (fileEntity == null || !PodeBaixarArquivoDaFicha(x => x.DeclaracaoProprietarioIntelectual.Id == id))
+                return null;
+
             return FileFluentBuilder<FileDownload>.Build.ByteArray(fileEntity.Conteudo).FileName(fileEntity.NomeCompleto()).ConvertToBase64();
         }
 
@@ -257,6 +272,9 @@ namespace FENSATOR.Controllers
             var entityRepository = new EntityRepositoryBase<FichaInscricaoAnexo>(this._repository.Session);
 
             var fileEntity = entityRepository.FirstOrDefault(x => x.Id == id);
+
+            if (fileEntity == null || !PodeBaixarArquivoDaFicha(x => x.Anexo.Id == id))
+                return null;
 
             return FileFluentBuilder<FileDownload>.Build.ByteArray(fileEntity.Conteudo).FileName(fileEntity.NomeCompleto()).ConvertToBase64();
         }
@@ -272,7 +290,7 @@ namespace FENSATOR.Controllers
 
             var ficha = GetFicha(id);
 
-            if (roles.Any(x => x == role) || ficha.Usuario == usuario)
+            if (ficha != null && (roles.Any(x => x == role) || ficha.Usuario == usuario))
             {
                 var pdf = FichaInscricaoPDF.GerarPDF(ficha, UtilReferenciaConfiguracoes.ObterConfiguracoes(),string.Empty);
 
@@ -295,7 +313,7 @@ namespace FENSATOR.Controllers
 
             var ficha = GetFicha(id);
 
-            if (roles.Any(x => x == role) || ficha.Usuario == usuario)
+            if (ficha != null && (roles.Any(x => x == role) || ficha.Usuario == usuario))
             {
                 var pdf = FichaInscricaoPDF.GerarPDF(ficha, UtilReferenciaConfiguracoes.ObterConfiguracoes(), aba);
 
@@ -319,7 +337,7 @@ namespace FENSATOR.Controllers
 
             var ficha = GetFicha(id);
 
-            if (roles.Any(x => x == role) || ficha.Usuario == usuario)
+            if (ficha != null && (roles.Any(x => x == role) || ficha.Usuario == usuario))
             {
                 var pdf = HabilitacaoPDF.GerarPDF(ficha);
 
@@ -343,7 +361,7 @@ namespace FENSATOR.Controllers
 
             var ficha = GetFicha(id);
 
-            if (roles.Any(x => x == role) || ficha.Usuario == usuario)
+            if (ficha != null && (roles.Any(x => x == role) || ficha.Usuario == usuario))
             {
                 var pdf = AvaliacaoPDF.GerarPDF(ficha);
 
@@ -431,8 +449,12 @@ namespace FENSATOR.Controllers
         public void HabilitacaoRecurso([FromBody]HabilitacaoRecursoModel habilitacaoRecursoModel)
         {
             var ficha = GetFicha(habilitacaoRecursoModel.Id);
-            ficha.Habilitacao.Recurso = habilitacaoRecursoModel.Recurso;
-            ficha.Habilitacao.DataRecurso = DateTime.Now;
+            // A form with no eligibility check yet has nothing to appeal; the validator refuses it.
+            if (ficha.Habilitacao != null)
+            {
+                ficha.Habilitacao.Recurso = habilitacaoRecursoModel.Recurso;
+                ficha.Habilitacao.DataRecurso = DateTime.Now;
+            }
 
             var validator = new FichaInscricaoValidator();
 
@@ -568,11 +590,15 @@ namespace FENSATOR.Controllers
 
             var ficha = GetFicha(avaliacaoFichaInscricaoModel.IdFichaInscricao);
             
-            ficha.Avaliacao.Recurso = avaliacaoFichaInscricaoModel.Recurso;
-            ficha.Avaliacao.DataRecurso = DateTime.Now;
-            ficha.Avaliacao.UsuarioRecurso = UserHelpper.UserName;
+            // A form with no evaluation yet has nothing to appeal; the validator refuses it.
+            if (ficha.Avaliacao != null)
+            {
+                ficha.Avaliacao.Recurso = avaliacaoFichaInscricaoModel.Recurso;
+                ficha.Avaliacao.DataRecurso = DateTime.Now;
+                ficha.Avaliacao.UsuarioRecurso = UserHelpper.UserName;
 
-            ficha.Avaliacao.CriteriosAvaliacao.ToList().ForEach(f => f.Recurso = avaliacaoFichaInscricaoModel.CriteriosAvaliacao.FirstOrDefault(c => c.Id == f.Id).Recurso);
+                ficha.Avaliacao.CriteriosAvaliacao.ToList().ForEach(f => f.Recurso = avaliacaoFichaInscricaoModel.CriteriosAvaliacao.FirstOrDefault(c => c.Id == f.Id)?.Recurso);
+            }
 
             var validator = new FichaInscricaoValidator();
 
@@ -751,6 +777,10 @@ namespace FENSATOR.Controllers
             {
                 MapPut(fichaInscricaoModel, fichaInscricao);
             }
+            else
+            {
+                throw new HttpResponseException(HttpStatusCode.NotFound);
+            }
 
             ProcessPut(fichaInscricao, fichaInscricaoModel);
             _validator.ValidatePut(fichaInscricao, _repository);
@@ -801,6 +831,15 @@ namespace FENSATOR.Controllers
         private FichaInscricao GetFicha(int idFichaInscricao)
         {
             return this._repository.FirstOrDefault(x => x.Id == idFichaInscricao);
+        }
+
+        /// <summary>
+        /// A form's files go only to whoever may open the form itself (GetFichaInscricao).
+        /// </summary>
+        private bool PodeBaixarArquivoDaFicha(System.Linq.Expressions.Expression<Func<FichaInscricao, bool>> fichaDoArquivo)
+        {
+            var ficha = this._repository.FirstOrDefault(fichaDoArquivo);
+            return ficha != null && GetFichaInscricao(ficha.Id) != null;
         }
 
         private void PrepareModel(FichaInscricaoModel fichaInscricaoModel)
@@ -873,18 +912,21 @@ namespace FENSATOR.Controllers
 
         private void PrepareEntidade(FichaInscricao ficha)
         {
+            // Files keep the creation date of their first save; the other stamps follow each save.
             if (ficha != null)
             {
                 if (ficha.DeclaracaoProprietarioIntelectual != null)
                 {
-                    ficha.DeclaracaoProprietarioIntelectual.DataDeCriacao = DateTime.Now;
+                    if (ficha.DeclaracaoProprietarioIntelectual.Id == 0)
+                        ficha.DeclaracaoProprietarioIntelectual.DataDeCriacao = DateTime.Now;
                     ficha.DeclaracaoProprietarioIntelectual.DataDaUltimaAlteracao = DateTime.Now;
                     ficha.DeclaracaoProprietarioIntelectual.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
                 }
 
                 if (ficha.Anexo != null)
                 {
-                    ficha.Anexo.DataDeCriacao = DateTime.Now;
+                    if (ficha.Anexo.Id == 0)
+                        ficha.Anexo.DataDeCriacao = DateTime.Now;
                     ficha.Anexo.DataDaUltimaAlteracao = DateTime.Now;
                     ficha.Anexo.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
                 }
@@ -895,14 +937,16 @@ namespace FENSATOR.Controllers
                     {
                         if (equipeBaseadoNoProponente.CartaAceite != null)
                         {
-                            equipeBaseadoNoProponente.CartaAceite.DataDeCriacao = DateTime.Now;
+                            if (equipeBaseadoNoProponente.CartaAceite.Id == 0)
+                                equipeBaseadoNoProponente.CartaAceite.DataDeCriacao = DateTime.Now;
                             equipeBaseadoNoProponente.CartaAceite.DataDaUltimaAlteracao = DateTime.Now;
                             equipeBaseadoNoProponente.CartaAceite.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
                         }
 
                         if (equipeBaseadoNoProponente.Curriculo != null)
                         {
-                            equipeBaseadoNoProponente.Curriculo.DataDeCriacao = DateTime.Now;
+                            if (equipeBaseadoNoProponente.Curriculo.Id == 0)
+                                equipeBaseadoNoProponente.Curriculo.DataDeCriacao = DateTime.Now;
                             equipeBaseadoNoProponente.Curriculo.DataDaUltimaAlteracao = DateTime.Now;
                             equipeBaseadoNoProponente.Curriculo.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
                         }
@@ -915,14 +959,16 @@ namespace FENSATOR.Controllers
                     {
                         if (equipeBaseadoNoProponente.CartaAceite != null)
                         {
-                            equipeBaseadoNoProponente.CartaAceite.DataDeCriacao = DateTime.Now;
+                            if (equipeBaseadoNoProponente.CartaAceite.Id == 0)
+                                equipeBaseadoNoProponente.CartaAceite.DataDeCriacao = DateTime.Now;
                             equipeBaseadoNoProponente.CartaAceite.DataDaUltimaAlteracao = DateTime.Now;
                             equipeBaseadoNoProponente.CartaAceite.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
                         }
 
                         if (equipeBaseadoNoProponente.Curriculo != null)
                         {
-                            equipeBaseadoNoProponente.Curriculo.DataDeCriacao = DateTime.Now;
+                            if (equipeBaseadoNoProponente.Curriculo.Id == 0)
+                                equipeBaseadoNoProponente.Curriculo.DataDeCriacao = DateTime.Now;
                             equipeBaseadoNoProponente.Curriculo.DataDaUltimaAlteracao = DateTime.Now;
                             equipeBaseadoNoProponente.Curriculo.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
                         }

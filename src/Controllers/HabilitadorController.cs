@@ -49,7 +49,7 @@ namespace FENSATOR.Controllers
                 Roles = new List<string>(){ "Habilitador"}
             };
 
-            var accountController = new AccountController();
+            using var accountController = new AccountController();
 
             accountController.Post(userBaseModel);
         }
@@ -58,7 +58,7 @@ namespace FENSATOR.Controllers
         {
             base.ProcessPut(habilitador, habilitadorModel);
 
-            AccountController accountController = new AccountController();
+            using AccountController accountController = new AccountController();
             UserPutModel userPut = new UserPutModel { UserName = habilitador.Usuario, Name = habilitador.NomeCompleto, Identification = habilitador.Email, Status = habilitador.Status };
 
             accountController.Put(userPut);
@@ -68,7 +68,7 @@ namespace FENSATOR.Controllers
         {
             base.ProcessDelete(habilitador);
 
-            AccountController accountController = new AccountController();
+            using AccountController accountController = new AccountController();
             accountController.Delete(habilitador.Usuario);
         }
     }

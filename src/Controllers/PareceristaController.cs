@@ -55,7 +55,7 @@ namespace FENSATOR.Controllers
                 Roles = new List<string>() { "Parecerista" }
             };
 
-            var accountController = new AccountController();
+            using var accountController = new AccountController();
 
             accountController.Post(userBaseModel);
         }
@@ -64,7 +64,7 @@ namespace FENSATOR.Controllers
         {
             base.ProcessPut(parecerista, pareceristaModel);
 
-            AccountController accountController = new AccountController();
+            using AccountController accountController = new AccountController();
             UserPutModel userPut = new UserPutModel { UserName = parecerista.Usuario, Name = parecerista.NomeCompleto, Identification = parecerista.Email, Status = parecerista.Status };
 
             accountController.Put(userPut);
@@ -74,7 +74,7 @@ namespace FENSATOR.Controllers
         {
             base.ProcessDelete(parecerista);
 
-            AccountController accountController = new AccountController();
+            using AccountController accountController = new AccountController();
             accountController.Delete(parecerista.Usuario);
         }
     }

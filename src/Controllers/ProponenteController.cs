@@ -60,6 +60,9 @@ namespace FENSATOR.Controllers
                                      .Where(x => x.Id == id)
                                      .FirstOrDefault();
 
+            if (DeclaracaoProponenteotResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Declaracao.Id == id)))
+                return null;
+
             return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoProponenteotResult.Conteudo)
                          .FileName(DeclaracaoProponenteotResult.NomeCompleto()).ConvertToBase64();
         }
@@ -72,8 +75,21 @@ namespace FENSATOR.Controllers
                                      .Where(x => x.Id == id)
                                      .FirstOrDefault();
 
+            if (DeclaracaoDirigenteotResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Dirigente.Declaracao.Id == id)))
+                return null;
+
             return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoDirigenteotResult.Conteudo)
                                         .FileName(DeclaracaoDirigenteotResult.NomeCompleto()).ConvertToBase64();
+        }
+
+        /// <summary>
+        /// An applicant's declarations go only to the applicant and to the staff and evaluators
+        /// who review the forms.
+        /// </summary>
+        private static bool PodeBaixarDeclaracao(Proponente proponente)
+        {
+            return proponente != null && (proponente.Usuario == UserHelpper.UserName
+                || new[] { "administrador", "funcionariofac", "habilitador", "parecerista", "conselheiro" }.Contains(UserHelpper.FirstUserRole));
         }
 
         [Route("GetEscolaridades", Name = "GetEscolaridades")]
@@ -131,7 +147,7 @@ namespace FENSATOR.Controllers
                 Roles = new List<string>() { "Proponente" }
             };
 
-            var accountController = new AccountController();
+            using var accountController = new AccountController();
 
             accountController.Post(userBaseModel);
         }
@@ -143,7 +159,7 @@ namespace FENSATOR.Controllers
             PrepareEntidade(proponente);
             UserPutModel userPut = new UserPutModel { UserName = proponente.Usuario, Name = proponente.Nome, Identification = proponente.Email };
 
-            AccountController accountController = new AccountController();
+            using AccountController accountController = new AccountController();
             accountController.Put(userPut);
         }
 
@@ -151,7 +167,7 @@ namespace FENSATOR.Controllers
         {
             base.ProcessAfterDelete(entity);
 
-            AccountController accountController = new AccountController();
+            using AccountController accountController = new AccountController();
             accountController.Delete(entity.Usuario);
         }
 

@@ -129,7 +129,7 @@ namespace FENSATOR.Utilities
             if (ficha.Edital.FaseCorrente.Tipo.Id == TipoFaseEnum.Avaliacao.CodigoTipo)
                 return new ProponentePodeVisualizar { Avaliacao = false, Habilitacao = temHabilitacao };
             if (TipoFaseEnum.FasesRecursoAvaliacao.Any(f => f==ficha.Edital.FaseCorrente.Tipo.Id))
-                return new ProponentePodeVisualizar { Avaliacao = true, Habilitacao = temHabilitacao };
+                return new ProponentePodeVisualizar { Avaliacao = temAvaliacao, Habilitacao = temHabilitacao };
             return new ProponentePodeVisualizar { Avaliacao = false, Habilitacao = false };
         }
     }

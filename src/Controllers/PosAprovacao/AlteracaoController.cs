@@ -35,6 +35,9 @@ namespace FENSATOR.Controllers.PosAprovacao
             var alteracao = _repository
                 .FirstOrDefault(x => x.Id == id);
 
+            // Only the applicant of a linked form and the staff who review it may download it.
+            if (alteracao == null || !(alteracao.FichasVinculadas.Any(x => x.Proponente.Usuario == UserHelpper.UserName) || new[] { "administrador", "funcionariofac" }.Contains(UserHelpper.FirstUserRole)))
+                return null;
 
             var fileDownload = FluentBuilder<FileDownload>.Build
                 .ByteArray(alteracao.Conteudo)
@@ -52,6 +55,10 @@ namespace FENSATOR.Controllers.PosAprovacao
         {
             var repo = new EntityRepositoryBase<Proponente>(((EntityRepositoryBase<Alteracao>)_repository).Session);
             var user = repo.FirstOrDefault(x => x.Usuario == UserHelpper.UserName);
+
+            // A user with no applicant record has no submissions.
+            if (user == null)
+                return new List<AlteracaoModel>();
 
 
             var rep = new AlteracaoRepository();

@@ -34,6 +34,9 @@ namespace FENSATOR.Controllers.PosAprovacao
             var prestacaoconta = _repository
                 .FirstOrDefault(x => x.Id == id);
 
+            // Only the applicant of a linked form and the staff who review it may download it.
+            if (prestacaoconta == null || !(prestacaoconta.FichasVinculadas.Any(x => x.Proponente.Usuario == UserHelpper.UserName) || new[] { "administrador", "funcionariofac" }.Contains(UserHelpper.FirstUserRole)))
+                return null;
 
             var fileDownload = FluentBuilder<FileDownload>.Build
                 .ByteArray(prestacaoconta.Conteudo)
@@ -51,6 +54,10 @@ namespace FENSATOR.Controllers.PosAprovacao
         {
             var repo = new EntityRepositoryBase<Proponente>(((EntityRepositoryBase<PrestacaoContas>)_repository).Session);
             var user = repo.FirstOrDefault(x => x.Usuario == UserHelpper.UserName);
+
+            // A user with no applicant record has no submissions.
+            if (user == null)
+                return new List<PrestacaoContasModel>();
 
 
             var rep = new PrestacaoContasRepository();

@@ -128,13 +128,13 @@ namespace FENSATOR.DataAccess.PosAprovacao
         }
 
         /// <summary>
-        /// The applicant id is passed where GetAlteracoesAprovacao expects an application id.
+        /// The applicant's submissions across their applications, with the applications they can link.
         /// </summary>
         public AlteracaoFichaModel GetAlteracoesFichas(int idProponente)
         {
             var alteracoesAprovacao = new AlteracaoFichaModel()
             {
-                Alteracao = AutoMapper.Mapper.Map<IList<AlteracaoModel>>(GetAlteracoesAprovacao(idProponente)),
+                Alteracao = AutoMapper.Mapper.Map<IList<AlteracaoModel>>(GetDocumentos(idProponente)),
                 FichasDisponiveis = GetFichasDisponiveisParaAlteracao(idProponente)
             };
 

@@ -131,13 +131,13 @@ namespace FENSATOR.DataAccess.PosAprovacao
         }
 
         /// <summary>
-        /// The applicant id goes to GetAlteracoesAprovacao, which filters on application id.
+        /// The applicant's submissions across their applications, with the applications they can link.
         /// </summary>
         public FormularioTrimestralFichaModel GetAlteracoesFichas(int idProponente)
         {
             var formularioTrimestralAprovacao = new FormularioTrimestralFichaModel()
             {
-                FormularioTrimestral = AutoMapper.Mapper.Map<IList<FormularioTrimestralModel>>(GetAlteracoesAprovacao(idProponente)),
+                FormularioTrimestral = AutoMapper.Mapper.Map<IList<FormularioTrimestralModel>>(GetDocumentos(idProponente)),
                 FichasDisponiveis = GetFichasDisponiveisParaAlteracao(idProponente)
             };
 

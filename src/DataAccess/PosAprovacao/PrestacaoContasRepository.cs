@@ -131,14 +131,13 @@ namespace FENSATOR.DataAccess.PosAprovacao
         }
 
         /// <summary>
-        /// The applicant id is passed to GetAlteracoesAprovacao, which filters by application id,
-        /// so documents are matched to the application whose id equals this number.
+        /// The applicant's submissions across their applications, with the applications they can link.
         /// </summary>
         public PrestacaoContasFichaModel GetAlteracoesFichas(int idProponente)
         {
             var prestacaoContasFicha = new PrestacaoContasFichaModel()
             {
-                PrestacaoContas = AutoMapper.Mapper.Map<IList<PrestacaoContasModel>>(GetAlteracoesAprovacao(idProponente)),
+                PrestacaoContas = AutoMapper.Mapper.Map<IList<PrestacaoContasModel>>(GetDocumentos(idProponente)),
                 FichasDisponiveis = GetFichasDisponiveisParaAlteracao(idProponente)
             };
 

@@ -104,8 +104,8 @@ namespace FENSATOR.Entities.Validators
                                 (_entity.Fases[j].DataFim < _entity.Fases[i].DataInicio && _entity.Fases[j].DataInicio < _entity.Fases[i].DataInicio)))
                             {
                                 AddValidation("Fases", "Algum período das fases do edital está sobreposto.");
-                                // This break leaves only the inner loop, so the outer loop keeps
-                                // going and the same message can be added more than once.
+                                // The outer loop ends too, so the message is added only once.
+                                i = qtd;
                                 break;
                             }
                         }

@@ -174,7 +174,8 @@ namespace FENSATOR.Entities.Validators
                     // The allowed years are the call's reference year and the two after it. A call
                     // with reference 2024 gives 2024, 2025 and 2026. The checks on project dates,
                     // goal dates and end dates read this array later, so this method must run
-                    // before them.
+                    // before them. With no module or call the array stays null and those year
+                    // checks are skipped.
                     this.ReferenciasPermitidas = new Int32[] { edital.Referencia.Year, edital.Referencia.Year + 1, edital.Referencia.Year + 2 };
 
                     //Edital e ano do módulo são iguais
@@ -294,7 +295,7 @@ namespace FENSATOR.Entities.Validators
             if (validacaoCompleta || (!validacaoCompleta && this._entity.DataInicio != null))
             {
                 //Data de início do projeto
-                if (PropertyIsValid(nameof(FichaInscricao.DataInicio), x => x.DataInicio != null, "A data de início do projeto é obrigatório."))
+                if (PropertyIsValid(nameof(FichaInscricao.DataInicio), x => x.DataInicio != null, "A data de início do projeto é obrigatório.") && this.ReferenciasPermitidas != null)
                 {
                     //Data de início não pode ser um ano diferente do ano de referência específico do módulo (nem do ano do edital)
                     this.PropertyIsValid(nameof(FichaInscricao.DataInicio), x => this.ReferenciasPermitidas.Take(2).Any(d => d == x.DataInicio.Value.Year),
@@ -329,14 +330,15 @@ namespace FENSATOR.Entities.Validators
                 if (this._entity.AtividadesEstrategiasDeAcao != null && this._entity.AtividadesEstrategiasDeAcao.Count > 0)
                 {
                     // An activity with no end date is sorted as DateTime.MaxValue, so it comes
-                    // last. Its null is then compared with the project end.
+                    // last. Its null is then compared with the project end; when both are empty the
+                    // year check is skipped, as the required rule above reports the missing end.
                     var atividadeMaxima = this._entity.AtividadesEstrategiasDeAcao.OrderBy(p => p.DataFim ?? DateTime.MaxValue).Last();
                     if (atividadeMaxima.DataFim != this._entity.DataFim)
                     {
                         // The project end must equal the latest activity end exactly.
                         this.AddValidation("_entity", "A data de fim do projeto não corresponde à maior data informada na planilha de atividades estratégicas de ação.");
                     }
-                    else
+                    else if (this._entity.DataFim != null && this.ReferenciasPermitidas != null)
                     {
                         //Validações de data fim do projeto
                         this.PropertyIsValid(nameof(FichaInscricao.DataFim), x => this.ReferenciasPermitidas.Any(d => d == x.DataFim.Value.Year),
@@ -534,7 +536,7 @@ namespace FENSATOR.Entities.Validators
                     //Principais metas a atingir: Quantidade obrigatória
                     this.PropertyIsValid(nameof(FichaInscricao.PrincipaisMetasProjeto), x => !x.PrincipaisMetasProjeto.Any(f => f.Quantidade <= 0), String.Format(CAMPO_OBRIGATORIO_IDENTIFICADO, "quantidade dos itens das principais metas a atingir"));
                     //Principais metas a atingir: Data de inicio obrigatória
-                    if (this.PropertyIsValid(nameof(FichaInscricao.PrincipaisMetasProjeto), x => !x.PrincipaisMetasProjeto.Any(f => f.DataInicio == DateTime.MinValue || !f.DataInicio.HasValue), "Existe um ou mais ítens das principais metas a atingir cujo a data de início está inválida ou não foi informada."))
+                    if (this.PropertyIsValid(nameof(FichaInscricao.PrincipaisMetasProjeto), x => !x.PrincipaisMetasProjeto.Any(f => f.DataInicio == DateTime.MinValue || !f.DataInicio.HasValue), "Existe um ou mais ítens das principais metas a atingir cujo a data de início está inválida ou não foi informada.") && this.ReferenciasPermitidas != null)
                     {
                         // A goal start may fall in any of the three allowed years, unlike the
                         // project start, which is limited to the first two.
@@ -842,9 +844,9 @@ namespace FENSATOR.Entities.Validators
                     {
 
                         // For example, a 5,000.00 prize with items of 3,000.00 and 1,500.00 gives
-                        // 4,500.00, which is refused.
+                        // 4,500.00, which is refused. A form without a module is refused above.
                         var totalPlanilha = this._entity.PlanilhaOrcamentaria.Sum(x => x.Total);
-                        if (totalPlanilha != this._entity.Modulo.Valor)
+                        if (this._entity.Modulo != null && totalPlanilha != this._entity.Modulo.Valor)
                         {
                             this.AddValidation(nameof(FichaInscricao.PlanilhaOrcamentaria), "A soma dos ítens da planilha orçamentária deve ser igual ao total do valor do prêmio.");
                         }
@@ -945,7 +947,7 @@ namespace FENSATOR.Entities.Validators
         {
             // The appeal text is required only for a form marked not qualified that has no appeal
             // decision yet.
-            if (ficha.Habilitacao.HabilitadoHabilitacao.HasValue && ficha.Habilitacao.HabilitadoHabilitacao.Value == false && String.IsNullOrWhiteSpace(ficha.Habilitacao.Recurso) && !ficha.Habilitacao.HabilitadoRecurso.HasValue)
+            if (ficha.Habilitacao != null && ficha.Habilitacao.HabilitadoHabilitacao.HasValue && ficha.Habilitacao.HabilitadoHabilitacao.Value == false && String.IsNullOrWhiteSpace(ficha.Habilitacao.Recurso) && !ficha.Habilitacao.HabilitadoRecurso.HasValue)
             {
                 this.AddValidation("Recurso", "O campo recurso é obrigatório");
             }
@@ -1023,8 +1025,8 @@ namespace FENSATOR.Entities.Validators
                 }
             }
 
-            // This line reads CriteriosAvaliacao without the null guard used above.
-            if (ficha.Avaliacao.CriteriosAvaliacao.Any(x => x.Pontuacao == null))
+            // A missing list is already reported above.
+            if (ficha.Avaliacao.CriteriosAvaliacao != null && ficha.Avaliacao.CriteriosAvaliacao.Any(x => x.Pontuacao == null))
             {
                 this.AddValidation("Avaliacao", "A pontuação deve ser informada.");
             }

@@ -15,9 +15,9 @@ namespace FENSATOR.Entities.Validators
         {
 
             this.PropertyIsValid<string>(x => x.Descricao, x => !string.IsNullOrEmpty(x.Descricao), String.Format(ValidatorConstants.MENSAGEM_A_CAMPO_OBRIGATORIO, "descrição da netureza"));
-            // The length rule reads Descricao.Length, so it sits after the required rule; the
-            // "{0}" in both messages takes the field name.
-            this.PropertyIsValid<string>(x => x.Descricao, x => (x.Descricao.Length <= ValidatorConstants.TAMANHO_100_CARACTERES), String.Format(ValidatorConstants.MENSAGEM_A_CAMPO_MAXIMO_100_CARACTERES, "descrição da netureza"));
+            // The length rule lets a missing description pass, since the required rule reports it;
+            // the "{0}" in both messages takes the field name.
+            this.PropertyIsValid<string>(x => x.Descricao, x => (string.IsNullOrEmpty(x.Descricao) || x.Descricao.Length <= ValidatorConstants.TAMANHO_100_CARACTERES), String.Format(ValidatorConstants.MENSAGEM_A_CAMPO_MAXIMO_100_CARACTERES, "descrição da netureza"));
             this.PropertyIsValid<Reference>(x => x.Referencia, x => x.Referencia != null, ValidatorConstants.MENSAGEM_REFERENCIA_OBRIGATORIA);
         }
     }

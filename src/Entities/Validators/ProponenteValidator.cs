@@ -225,9 +225,7 @@ namespace FENSATOR.Entities.Validators
                     PropertyIsValid(x => x.Dirigente, x => x.Dirigente.OrgaoExpedidor.Length <= 50, "O órgão expedidor do dirigente deve ter o tamanho máximo de 50 caracteres.");
                 }
 
-                // This rule reads Dirigente.DataEmissao but records its failure under the
-                // proponent's DataEmissao, with the proponent's message.
-                PropertyIsValid(x => x.DataEmissao, x => x.Dirigente.DataEmissao != null && x.Dirigente.DataEmissao.HasValue, "A data de emissão do proponente é obrigatória.");
+                PropertyIsValid(x => x.Dirigente, x => x.Dirigente.DataEmissao != null && x.Dirigente.DataEmissao.HasValue, "A data de emissão do dirigente é obrigatória.");
 
                 if (PropertyIsValid(x => x.Dirigente, x => !string.IsNullOrWhiteSpace(x.Dirigente.Profissao), "A profissão do dirigente é obrigatória."))
                 {

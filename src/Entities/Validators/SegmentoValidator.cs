@@ -16,9 +16,9 @@ namespace FENSATOR.Entities.Validators
         {
 
             this.PropertyIsValid<string>(x => x.Descricao, x => !string.IsNullOrEmpty(x.Descricao), String.Format(ValidatorConstants.MENSAGEM_A_CAMPO_OBRIGATORIO, "descrição do segmento"));
-            // Descricao.Length is read here, so this rule sits after the required rule; a text of
+            // A missing description passes here, since the required rule reports it; a text of
             // exactly 100 characters still passes.
-            this.PropertyIsValid<string>(x => x.Descricao, x => (x.Descricao.Length <= ValidatorConstants.TAMANHO_100_CARACTERES), String.Format(ValidatorConstants.MENSAGEM_A_CAMPO_MAXIMO_100_CARACTERES, "descrição do segmento"));
+            this.PropertyIsValid<string>(x => x.Descricao, x => (string.IsNullOrEmpty(x.Descricao) || x.Descricao.Length <= ValidatorConstants.TAMANHO_100_CARACTERES), String.Format(ValidatorConstants.MENSAGEM_A_CAMPO_MAXIMO_100_CARACTERES, "descrição do segmento"));
             this.PropertyIsValid<Reference>(x => x.Referencia, x => x.Referencia != null, ValidatorConstants.MENSAGEM_REFERENCIA_OBRIGATORIA);
         }
     }

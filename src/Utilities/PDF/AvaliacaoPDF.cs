@@ -234,9 +234,10 @@ namespace FENSATOR.Utilities.PDF
             }
             catch (Exception __ex)
             {
-                // The document is closed on failure as well, and the original exception is
+                // The document is closed on failure as well; that close fails once the memory
+                // stream is disposed, so its error is ignored and the original exception is
                 // rethrown unchanged.
-                __doc.Close();
+                try { __doc.Close(); } catch (Exception) { }
 
                 throw;
             }

@@ -248,10 +248,10 @@ namespace FENSATOR.Utilities.PDF
             foreach (var x in fichaInscricao.AtividadesEstrategiasDeAcao)
             {
                 pdfTable.AddCells(
-                    new PdfPCell(new Paragraph(x.Tipo.Descricao, Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                    new PdfPCell(new Paragraph(x.DescricaoAtividade, Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_LEFT, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                    new PdfPCell(new Paragraph(x.DataInicio.Value.ToShortDateString(), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                    new PdfPCell(new Paragraph(x.DataFim.Value.ToShortDateString(), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER }
+                    new PdfPCell(new Paragraph(x.Tipo.Descricao, Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                    new PdfPCell(new Paragraph(x.DescricaoAtividade, Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_LEFT, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                    new PdfPCell(new Paragraph(x.DataInicio.Value.ToShortDateString(), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                    new PdfPCell(new Paragraph(x.DataFim.Value.ToShortDateString(), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE }
                 );
             }
 
@@ -273,14 +273,14 @@ namespace FENSATOR.Utilities.PDF
                 {
                     pdfTable.AddCells(
                         new PdfPCell(new Paragraph(x.Descricao, Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_LEFT },
-                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.QuantidadeDistribuidaGratuitaSeduce), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.QuantidadeDistribuidaGratuitaOutros), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.QuantidadeDisponivelVendaNormal), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.QuantidadeDisponivelVendaMeia), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.Total), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                        new PdfPCell(new Paragraph(string.Format(System.Globalization.CultureInfo.GetCultureInfo("pt-BR"), "{0:C}", x.ValorUnitario), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                        new PdfPCell(new Paragraph(string.Format(System.Globalization.CultureInfo.GetCultureInfo("pt-BR"), "{0:C}", x.ReceitaEstimadaVendaNormal), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER },
-                        new PdfPCell(new Paragraph(string.Format(System.Globalization.CultureInfo.GetCultureInfo("pt-BR"), "{0:C}", x.ReceitaEstimadaVendaMeia), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_CENTER }
+                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.QuantidadeDistribuidaGratuitaSeduce), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.QuantidadeDistribuidaGratuitaOutros), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.QuantidadeDisponivelVendaNormal), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.QuantidadeDisponivelVendaMeia), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                        new PdfPCell(new Paragraph(string.Format("{0:0.##}", x.Total), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                        new PdfPCell(new Paragraph(string.Format(System.Globalization.CultureInfo.GetCultureInfo("pt-BR"), "{0:C}", x.ValorUnitario), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                        new PdfPCell(new Paragraph(string.Format(System.Globalization.CultureInfo.GetCultureInfo("pt-BR"), "{0:C}", x.ReceitaEstimadaVendaNormal), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE },
+                        new PdfPCell(new Paragraph(string.Format(System.Globalization.CultureInfo.GetCultureInfo("pt-BR"), "{0:C}", x.ReceitaEstimadaVendaMeia), Fonts.Normal10)) { HorizontalAlignment = PdfPCell.ALIGN_CENTER, VerticalAlignment = PdfPCell.ALIGN_MIDDLE }
                     );
                 }
 
@@ -399,11 +399,11 @@ namespace FENSATOR.Utilities.PDF
             }
             else
             {
-                pdfTable.AddCell(ObterCelulaTopicos(null, null));
+                pdfTable.AddCell(new PdfPCell(ObterCelulaTopicos(null, null)) { Colspan = 4 });
             }
 
             doc.Add(
-                TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(pdfTable, 1), 1).PushCell(ObterCelulaTopicos("- QUADRO DE RESUMO DAS PEÇAS DE DIVULGAÇÃO E DA INSERÇÃO DOS CRÉDITOS AO FUNDO CULTURAL")
+                TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(pdfTable, 1), 1).PushCell(new PdfPCell(ObterCelulaTopicos("- QUADRO DE RESUMO DAS PEÇAS DE DIVULGAÇÃO E DA INSERÇÃO DOS CRÉDITOS AO FUNDO CULTURAL")) { Colspan = 4 }
             ));
 
             pdfTable = TableHelpper.DefineGridHeaderColumns(Utils.NewTable(3), null, "Peça de divulgação / Veículo", "Tamanho / Duração", "Posição das logomarcas e da frase de menção ao apoio do Fundo Cultural");
@@ -417,7 +417,7 @@ namespace FENSATOR.Utilities.PDF
                 );
             }
             
-            doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(pdfTable, 1), 1).PushCell(ObterCelulaTopicos("- RECURSOS UTILIZADOS NO PROJETO")));
+            doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(pdfTable, 1), 1).PushCell(new PdfPCell(ObterCelulaTopicos("- RECURSOS UTILIZADOS NO PROJETO")) { Colspan = 3 }));
 
             // Three columns: source, value and percentage. The row label goes in first, and each
             // following call fills the next cell.
@@ -447,6 +447,7 @@ namespace FENSATOR.Utilities.PDF
                 new PdfPCell(
                     new Paragraph(fichaInscricao.PercentualOutrasFontes.GetValueOrDefault().ToString() + "%", Fonts.Normal10)) { HorizontalAlignment = Element.ALIGN_CENTER, VerticalAlignment = Element.ALIGN_MIDDLE },
                 ObterCelulaTopicos(null, null));
+            doc.Add(pdfOutrasFontes);
 
             doc.Add(
                 TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(
@@ -498,7 +499,7 @@ namespace FENSATOR.Utilities.PDF
             }
             else
             {
-                pdfTable.AddCell(ObterCelulaTopicos(null, null));
+                pdfTable.AddCell(new PdfPCell(ObterCelulaTopicos(null, null)) { Colspan = 2 });
             }
 
             doc.Add(pdfTable);
@@ -511,7 +512,7 @@ namespace FENSATOR.Utilities.PDF
 
                 var pdfApoiosOutrasFontes = TableHelpper.DefineGridHeaderColumns(Utils.NewTable(5), null, "Ano", "Mecanismo", "Projeto/Nº", "Situação", "Valor");
 
-                // A null or empty list prints a single placeholder cell after the header.
+                // A null or empty list prints a placeholder spanning the row after the header.
                 if (fichaInscricao.ApoiosFinanceirosOutrasFontes != null && fichaInscricao.ApoiosFinanceirosOutrasFontes.Count > 0)
                 {
                     foreach (var x in fichaInscricao.ApoiosFinanceirosOutrasFontes)
@@ -527,7 +528,7 @@ namespace FENSATOR.Utilities.PDF
                 }
                 else
                 {
-                    pdfApoiosOutrasFontes.AddCell(ObterCelulaTopicos(null, null));
+                    pdfApoiosOutrasFontes.AddCell(new PdfPCell(ObterCelulaTopicos(null, null)) { Colspan = 5 });
                 }
 
                 doc.Add(pdfApoiosOutrasFontes);
@@ -547,7 +548,7 @@ namespace FENSATOR.Utilities.PDF
             }
             else
             {
-                pdfGeracao.AddCell(ObterCelulaTopicos(null, null));
+                pdfGeracao.AddCell(new PdfPCell(ObterCelulaTopicos(null, null)) { Colspan = 2 });
 
             }
 

@@ -149,8 +149,9 @@ namespace FENSATOR.Utilities.PDF
             }
             catch (Exception __ex)
             {
-                // Closes the document on failure and rethrows the same exception.
-                __doc.Close();
+                // Closes the document on failure and rethrows the same exception; the close fails
+                // once the memory stream is disposed, so its own error is ignored.
+                try { __doc.Close(); } catch (Exception) { }
 
                 throw;
             }

@@ -97,7 +97,7 @@ namespace FENSATOR.Utilities.PDF
                     fichaInscricao.Proponente.Tipo == TipoPessoa.FISICA,
                     "Proponente é funcionário público do estado de Solsalor?: {0}",
                     "Dirigente é funcionário público do estado de Solsalor?: {0}",
-                    fichaInscricao.Proponente.FuncionarioPublico ? "SIM" : "NÃO")
+                    (fichaInscricao.Proponente.Tipo == TipoPessoa.FISICA ? fichaInscricao.Proponente.FuncionarioPublico : fichaInscricao.Proponente.Dirigente != null && fichaInscricao.Proponente.Dirigente.FuncionarioPublico) ? "SIM" : "NÃO")
                 .AddTextIfTrueFormated(
                     new Content()
                     {

@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // The entity is loaded only when the id differs from the one already set. Otherwise
             // the existing instance is reused.
-            if (source.Atuacao.Id > 0 && destination.Atuacao == null || source.Atuacao.Id != destination.Atuacao.Id)
+            if (source.Atuacao.Id > 0 && destination.Atuacao == null || destination.Atuacao != null && source.Atuacao.Id != destination.Atuacao.Id)
                 return new EntityRepository<Atuacao>().FirstOrDefault(x => x.Id == source.Atuacao.Id);
 
             return destination.Atuacao;

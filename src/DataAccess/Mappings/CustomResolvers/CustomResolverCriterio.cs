@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // The entity is reloaded only when the posted id differs from the current one. Equal
             // ids reuse the attached entity.
-            if (source.Criterio.Id > 0 && destination.Criterio is null || source.Criterio.Id != destination.Criterio.Id)
+            if (source.Criterio.Id > 0 && destination.Criterio is null || destination.Criterio != null && source.Criterio.Id != destination.Criterio.Id)
                 return new EntityRepository<CriterioAvaliacao>().FirstOrDefault(x => x.Id == source.Criterio.Id);
 
             return destination.Criterio;

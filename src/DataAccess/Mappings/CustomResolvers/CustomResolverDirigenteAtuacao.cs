@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // The entity is fetched again only when the chosen id differs. Otherwise the loaded
             // reference is kept, which avoids a query.
-            if (source.Atuacao.Id > 0 && destination.Atuacao is null || source.Atuacao.Id != destination.Atuacao.Id)
+            if (source.Atuacao.Id > 0 && destination.Atuacao is null || destination.Atuacao != null && source.Atuacao.Id != destination.Atuacao.Id)
                 return new EntityRepository<Atuacao>().FirstOrDefault(x => x.Id == source.Atuacao.Id);
 
             return destination.Atuacao;

@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // A lookup happens only when the chosen id differs from the current one. The same id
             // returns the attached entity without a query.
-            if (source.Escolaridade.Id > 0 && destination.Escolaridade == null || source.Escolaridade.Id != destination.Escolaridade.Id)
+            if (source.Escolaridade.Id > 0 && destination.Escolaridade == null || destination.Escolaridade != null && source.Escolaridade.Id != destination.Escolaridade.Id)
                 return new EntityRepository<Escolaridade>().FirstOrDefault(x => x.Id == source.Escolaridade.Id);
 
             return destination.Escolaridade;

@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // The entity is reloaded only when the posted id changed. An unchanged id keeps the
             // existing entity and skips the query.
-            if (source.EscolaridadeSituacao.Id > 0 && destination.EscolaridadeSituacao == null || source.EscolaridadeSituacao.Id != destination.EscolaridadeSituacao.Id)
+            if (source.EscolaridadeSituacao.Id > 0 && destination.EscolaridadeSituacao == null || destination.EscolaridadeSituacao != null && source.EscolaridadeSituacao.Id != destination.EscolaridadeSituacao.Id)
                 return new EntityRepository<EscolaridadeSituacao>().FirstOrDefault(x => x.Id == source.EscolaridadeSituacao.Id);
 
             return destination.EscolaridadeSituacao;

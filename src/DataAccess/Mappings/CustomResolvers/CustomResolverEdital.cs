@@ -19,7 +19,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
                 return null;
 
             // A changed id triggers a lookup. The same id keeps the current entity.
-            if (source.Edital.Id > 0 && destination.Edital == null || source.Edital.Id != destination.Edital.Id)
+            if (source.Edital.Id > 0 && destination.Edital == null || destination.Edital != null && source.Edital.Id != destination.Edital.Id)
             {
                 Edital edital = new EntityRepository<Edital>().FirstOrDefault(x => x.Id == source.Edital.Id);
 

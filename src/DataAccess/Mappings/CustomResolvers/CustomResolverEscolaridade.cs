@@ -20,7 +20,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
                 return null;
 
             // A lookup happens only for a changed id. The same id reuses the existing entity.
-            if (source.Escolaridade.Id > 0 && destination.Escolaridade == null || source.Escolaridade.Id != destination.Escolaridade.Id)
+            if (source.Escolaridade.Id > 0 && destination.Escolaridade == null || destination.Escolaridade != null && source.Escolaridade.Id != destination.Escolaridade.Id)
                 return new EntityRepository<Escolaridade>().FirstOrDefault(x => x.Id == source.Escolaridade.Id);
 
             return destination.Escolaridade;

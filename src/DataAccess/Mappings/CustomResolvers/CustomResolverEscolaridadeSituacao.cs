@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // A lookup happens only for a changed id. The same id reuses the already attached
             // instance without querying.
-            if (source.EscolaridadeSituacao.Id > 0 && destination.EscolaridadeSituacao == null || source.EscolaridadeSituacao.Id != destination.EscolaridadeSituacao.Id)
+            if (source.EscolaridadeSituacao.Id > 0 && destination.EscolaridadeSituacao == null || destination.EscolaridadeSituacao != null && source.EscolaridadeSituacao.Id != destination.EscolaridadeSituacao.Id)
                 return new EntityRepository<EscolaridadeSituacao>().FirstOrDefault(x => x.Id == source.EscolaridadeSituacao.Id);
 
             return destination.EscolaridadeSituacao;

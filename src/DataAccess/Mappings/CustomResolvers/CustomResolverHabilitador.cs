@@ -22,7 +22,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // A changed id is looked up. The result is also assigned to the destination directly,
             // so the form holds the loaded entity immediately.
-            if (source.Habilitador.Id > 0 && destination.Habilitador == null || source.Habilitador.Id != destination.Habilitador.Id)
+            if (source.Habilitador.Id > 0 && destination.Habilitador == null || destination.Habilitador != null && source.Habilitador.Id != destination.Habilitador.Id)
             {
                 Habilitador habilitador = new EntityRepository<Habilitador>().FirstOrDefault(x => x.Id == source.Habilitador.Id);
 

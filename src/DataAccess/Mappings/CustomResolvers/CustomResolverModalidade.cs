@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // A changed id is fetched and also set on the destination at once. An unchanged id
             // keeps the current entity.
-            if (source.Modalidade.Id > 0 && destination.Modalidade == null || source.Modalidade.Id != destination.Modalidade.Id)
+            if (source.Modalidade.Id > 0 && destination.Modalidade == null || destination.Modalidade != null && source.Modalidade.Id != destination.Modalidade.Id)
             {
                 Modalidade modalidade = new EntityRepository<Modalidade>().FirstOrDefault(x => x.Id == source.Modalidade.Id);
 

@@ -20,7 +20,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
                 return null;
 
             // A lookup happens only when the id changed. Otherwise the existing entity is reused.
-            if (source.Modulo.Id > 0 && destination.Modulo == null || source.Modulo.Id != destination.Modulo.Id)
+            if (source.Modulo.Id > 0 && destination.Modulo == null || destination.Modulo != null && source.Modulo.Id != destination.Modulo.Id)
                 return new EntityRepository<Modulo>().FirstOrDefault(x => x.Id == source.Modulo.Id);
 
             return destination.Modulo;

@@ -22,10 +22,11 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
             {
                 var repo = new EntityRepository<Natureza>();
 
-                // The list is rebuilt when the counts differ or any posted item lacks a
-                // description. Items posted with only an id are treated as needing a reload. Equal
-                // counts with full descriptions leave the collection untouched.
-                if (source.Naturezas.Count != destination.Naturezas.Count || source.Naturezas.Any(x => string.IsNullOrWhiteSpace(x.Descricao)))
+                // The list is rebuilt when the counts differ, any posted item lacks a description or
+                // any posted id is not in the list. Items posted with only an id are treated as
+                // needing a reload. Equal counts with full descriptions and the same ids leave the
+                // collection untouched.
+                if (source.Naturezas.Count != destination.Naturezas.Count || source.Naturezas.Any(x => string.IsNullOrWhiteSpace(x.Descricao)) || source.Naturezas.Any(x => !destination.Naturezas.Any(y => y.Id == x.Id)))
                 {
                     destination.Naturezas.Clear();
 
@@ -40,7 +41,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // The main nature follows the same rule: null clears it, a changed id reloads it, and
             // the same id keeps it.
-            return source.NaturezaPrincipal == null ? null : source.NaturezaPrincipal.Id > 0 && destination.NaturezaPrincipal == null || source.NaturezaPrincipal.Id != destination.NaturezaPrincipal.Id ? new EntityRepository<Natureza>().FirstOrDefault(x => x.Id == source.NaturezaPrincipal.Id) : destination.NaturezaPrincipal;
+            return source.NaturezaPrincipal == null ? null : source.NaturezaPrincipal.Id > 0 && destination.NaturezaPrincipal == null || destination.NaturezaPrincipal != null && source.NaturezaPrincipal.Id != destination.NaturezaPrincipal.Id ? new EntityRepository<Natureza>().FirstOrDefault(x => x.Id == source.NaturezaPrincipal.Id) : destination.NaturezaPrincipal;
         }
     }
 }

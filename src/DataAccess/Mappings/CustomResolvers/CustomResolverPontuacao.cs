@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // The entity is reloaded only when the posted id differs. An equal id keeps the
             // attached instance without querying.
-            if (source.Pontuacao.Id > 0 && destination.Pontuacao is null || source.Pontuacao.Id != destination.Pontuacao.Id)
+            if (source.Pontuacao.Id > 0 && destination.Pontuacao is null || destination.Pontuacao != null && source.Pontuacao.Id != destination.Pontuacao.Id)
                 return new EntityRepository<PontuacaoAvaliacao>().FirstOrDefault(x => x.Id == source.Pontuacao.Id);
 
             return destination.Pontuacao;

@@ -22,10 +22,10 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
             {
                 var repo = new EntityRepository<Segmento>();
 
-                // The collection is rebuilt when the counts differ or any posted segment has a
-                // blank description. For example, two posted ids against three stored segments
-                // clears the list and loads two.
-                if (source.Segmentos.Count != destination.Segmentos.Count || source.Segmentos.Any(x => string.IsNullOrWhiteSpace(x.Descricao)))
+                // The collection is rebuilt when the counts differ, any posted segment has a blank
+                // description or any posted id is not in the list. For example, two posted ids
+                // against three stored segments clears the list and loads two.
+                if (source.Segmentos.Count != destination.Segmentos.Count || source.Segmentos.Any(x => string.IsNullOrWhiteSpace(x.Descricao)) || source.Segmentos.Any(x => !destination.Segmentos.Any(y => y.Id == x.Id)))
                 {
                     destination.Segmentos.Clear();
 
@@ -40,7 +40,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // The main segment uses the same rule: null clears it, a changed id reloads it, and an
             // unchanged id keeps it.
-            return source.SegmentoPrincipal == null ? null : source.SegmentoPrincipal.Id > 0 && destination.SegmentoPrincipal == null || source.SegmentoPrincipal.Id != destination.SegmentoPrincipal.Id ? new EntityRepository<Segmento>().FirstOrDefault(x => x.Id == source.SegmentoPrincipal.Id) : destination.SegmentoPrincipal;
+            return source.SegmentoPrincipal == null ? null : source.SegmentoPrincipal.Id > 0 && destination.SegmentoPrincipal == null || destination.SegmentoPrincipal != null && source.SegmentoPrincipal.Id != destination.SegmentoPrincipal.Id ? new EntityRepository<Segmento>().FirstOrDefault(x => x.Id == source.SegmentoPrincipal.Id) : destination.SegmentoPrincipal;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // The type is reloaded only when its id changed. Otherwise the current instance is
             // kept without a query.
-            if (source.Tipo.Id > 0 && destination.Tipo == null || source.Tipo.Id != destination.Tipo.Id)
+            if (source.Tipo.Id > 0 && destination.Tipo == null || destination.Tipo != null && source.Tipo.Id != destination.Tipo.Id)
                 return new EntityRepository<TipoAcoesPosteriores>().FirstOrDefault(x => x.Id == source.Tipo.Id);
 
             return destination.Tipo;

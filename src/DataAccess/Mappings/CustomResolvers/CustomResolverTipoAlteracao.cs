@@ -20,7 +20,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
                 return null;
 
             // The type is reloaded only for a changed id. The same id reuses the existing entity.
-            if (source.Tipo.Id > 0 && destination.Tipo == null || source.Tipo.Id != destination.Tipo.Id)
+            if (source.Tipo.Id > 0 && destination.Tipo == null || destination.Tipo != null && source.Tipo.Id != destination.Tipo.Id)
                 return new EntityRepository<TipoAlteracao>().FirstOrDefault(x => x.Id == source.Tipo.Id);
 
             return destination.Tipo;

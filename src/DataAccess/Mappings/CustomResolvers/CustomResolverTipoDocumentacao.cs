@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
 
             // A lookup happens only when the posted id differs. Equal ids keep the attached
             // instance.
-            if (source.Tipo.Id > 0 && destination.Tipo == null || source.Tipo.Id != destination.Tipo.Id)
+            if (source.Tipo.Id > 0 && destination.Tipo == null || destination.Tipo != null && source.Tipo.Id != destination.Tipo.Id)
                 return new EntityRepository<TipoDocumento>().FirstOrDefault(x => x.Id == source.Tipo.Id);
 
             return destination.Tipo;

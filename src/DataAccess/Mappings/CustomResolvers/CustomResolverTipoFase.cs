@@ -21,7 +21,7 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
                 return null;
 
             // A lookup happens only when the id changed. Otherwise the current entity is kept.
-            if (source.Tipo.Id > 0 && destination.Tipo == null || source.Tipo.Id != destination.Tipo.Id)
+            if (source.Tipo.Id > 0 && destination.Tipo == null || destination.Tipo != null && source.Tipo.Id != destination.Tipo.Id)
                 return new EntityRepository<TipoFase>().FirstOrDefault(x => x.Id == source.Tipo.Id);
 
             return destination.Tipo;
