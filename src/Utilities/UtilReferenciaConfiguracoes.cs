@@ -15,31 +15,30 @@ namespace FENSATOR.Utilities
                 var lst = repository.Where(x => x.Referencia.Year == UserHelpper.ReferenceYear).ToList();
                 if (lst.Count <= 0)
                     return new ReferenciaConfigModel();
-                var qtd = lst.Where(x => x.Parametro=="segmento_quantidade_maxima").Select(x => x.Valor).FirstOrDefault();
-                    var ret = new ReferenciaConfigModel
+                var qtd = lst.Where(x => x.Parametro==ReferenciaConfigConstants.SEGMENTO_QUANTIDADE_MAXIMA).Select(x => x.Valor).FirstOrDefault();
+                return new ReferenciaConfigModel
+                {
+                    DetalharRecursosUtilizados = ObterValorBooleano(lst, ReferenciaConfigConstants.DETALHAR_RECURSO_OUTRAS_FONTES),
+                    Segmento = new ReferenciaConfigSegmentoModel
                     {
-                        DetalharRecursosUtilizados = ObterValorBooleano(lst, "detalhar_apoios_financeiros_outras_fontes"),
-                        Segmento = new ReferenciaConfigSegmentoModel
-                        {
-                            UsarSegmentoPrincipal = ObterValorBooleano(lst, "segmento_principal"),
-                            QuantidadeMaximaSegmentos = int.TryParse(qtd, out var qtdZ) ? qtdZ : 1
-                        },
-                        TextoLivre = new ReferenciaConfigTextoLivre
-                        {
-                            UsarResumoProjeto = ObterValorBooleano(lst, "resumo_projeto"),
-                            UsarDescricaoProjeto = ObterValorBooleano(lst, "descricao_projeto"),
-                            UsarObjetivoProjeto = ObterValorBooleano(lst, "objetivo_projeto"),
-                            UsarJustificativaProjeto = ObterValorBooleano(lst, "justificativa_projeto"),
-                            UsarObservacoesAdicionais = ObterValorBooleano(lst, "observacoes_adicionais"),
-                            UsarPlanoGerenciamentoProposta = ObterValorBooleano(lst, "plano_gerenciamento_proposta"),
-                            UsarAcessibilidadeProjeto = ObterValorBooleano(lst, "acessibilidade_projeto"),
-                            UsarDemocratizacaoProjeto = ObterValorBooleano(lst, "democratizacao_projeto"),
-                            UsarDesdobramentoProjeto = ObterValorBooleano(lst, "desdobramento_projeto")
-                        }
-                    };
-                return ret;
+                        UsarSegmentoPrincipal = ObterValorBooleano(lst, ReferenciaConfigConstants.SEGMENTO_PRINCIPAL),
+                        QuantidadeMaximaSegmentos = int.TryParse(qtd, out var quantidadeMaxima) ? quantidadeMaxima : 1
+                    },
+                    TextoLivre = new ReferenciaConfigTextoLivre
+                    {
+                        UsarResumoProjeto = ObterValorBooleano(lst, ReferenciaConfigConstants.RESUMO_PROJETO),
+                        UsarDescricaoProjeto = ObterValorBooleano(lst, ReferenciaConfigConstants.DESCRICAO_PROJETO),
+                        UsarObjetivoProjeto = ObterValorBooleano(lst, ReferenciaConfigConstants.OBJETIVO_PROJETO),
+                        UsarJustificativaProjeto = ObterValorBooleano(lst, ReferenciaConfigConstants.JUSTIFICATIVA_PROJETO),
+                        UsarObservacoesAdicionais = ObterValorBooleano(lst, ReferenciaConfigConstants.OBSERVACOES_ADICIONAIS),
+                        UsarPlanoGerenciamentoProposta = ObterValorBooleano(lst, ReferenciaConfigConstants.PLANO_GERENCIAMENTO_PROPOSTA),
+                        UsarAcessibilidadeProjeto = ObterValorBooleano(lst, ReferenciaConfigConstants.ACESSIBILIDADE_PROJETO),
+                        UsarDemocratizacaoProjeto = ObterValorBooleano(lst, ReferenciaConfigConstants.DEMOCRATIZACAO_PROJETO),
+                        UsarDesdobramentoProjeto = ObterValorBooleano(lst, ReferenciaConfigConstants.DESDOBRAMENTO_PROJETO)
+                    }
+                };
             }
         }
-        internal static bool ObterValorBooleano(IList<ReferenciaConfiguracoes> lst, string identify)=> lst.Where(x => x.Parametro == identify).Select(x => x.Valor).FirstOrDefault() == "true";
+        internal static bool ObterValorBooleano(IList<ReferenciaConfiguracoes> lst, string parametro)=> lst.Where(x => x.Parametro == parametro).Select(x => x.Valor).FirstOrDefault() == ReferenciaConfigConstants.VALUE_TRUE;
     }
 }
