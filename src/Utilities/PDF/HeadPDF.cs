@@ -32,7 +32,7 @@ namespace FENSATOR.Utilities.PDF
             // True when the person who must declare not being a public servant is in fact not one.
             // That is the applicant for a natural person, otherwise the director; with no director
             // it is false.
-            var tipoProponente = 
+            var declaraNaoFuncionarioPublico = 
                 fichaInscricao.Proponente.Tipo == TipoPessoa.FISICA &&
                     !fichaInscricao.Proponente.FuncionarioPublico ||
                 fichaInscricao.Proponente.Tipo != TipoPessoa.FISICA &&
@@ -103,7 +103,7 @@ namespace FENSATOR.Utilities.PDF
                     {
                         Text = "Declaração de não funcionário público: {0}"
                     },
-                    tipoProponente,
+                    declaraNaoFuncionarioPublico,
                     declaracao)
                 .AddTextFormated(
                     new Content()
@@ -175,8 +175,7 @@ namespace FENSATOR.Utilities.PDF
             #region "if Data Envio"
             // Shows the submission date and time, or "[NÃO ENVIADO]" while the application has not
             // been submitted.
-            if (fichaInscricao.DataFinalizacao.HasValue &&
-                fichaInscricao.DataFinalizacao.HasValue)
+            if (fichaInscricao.DataFinalizacao.HasValue)
             {
                 __table.AddContents(
                     new Content()
