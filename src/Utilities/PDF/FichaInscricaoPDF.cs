@@ -32,7 +32,7 @@ namespace FENSATOR.Utilities.PDF
             try
             {
                 MemoryStream memory = new MemoryStream();
-                PdfWriter pdfWriter = PdfWriter.GetInstance(document, memory);
+                PdfWriter.GetInstance(document, memory);
                 document.Open();
 
                 // Font directories are registered before any text is added, so the named fonts in
@@ -118,7 +118,7 @@ namespace FENSATOR.Utilities.PDF
 
                 doc.Add(TableHelpper.AddTextWhenFormated(Utils.NewTable(1), new Content() { Text = "Proprietário intelectual participa de outro projeto inscrito?: {0}" }, fichaInscricao.ProprietarioIntelectualParticipaOutrosProjetos.HasValue && fichaInscricao.ProprietarioIntelectualParticipaOutrosProjetos.Value, "SIM", "NÃO"));
 
-                if (fichaInscricao.ProprietarioIntelectualParticipaOutrosProjetos.HasValue && fichaInscricao.ProprietarioIntelectualParticipaOutrosProjetos.HasValue && fichaInscricao.ProprietarioIntelectualParticipaOutrosProjetos.Value)
+                if (fichaInscricao.ProprietarioIntelectualParticipaOutrosProjetos.HasValue && fichaInscricao.ProprietarioIntelectualParticipaOutrosProjetos.Value)
                 {
                     // Left padding of 20 indents the list of other projects under its label.
                     doc.Add(TableHelpper.AddText(Utils.NewTable(1), new Content() { Text = "Projeto(s):" }).AddText(new Content() { Text = fichaInscricao.ProprietarioIntelectualProjetosParticipantes, Alignment = Element.ALIGN_JUSTIFIED_ALL, Padding = new Padding() { Left = 20 } }));
@@ -176,31 +176,31 @@ namespace FENSATOR.Utilities.PDF
 
             if (configuracoes.TextoLivre.UsarObjetivoProjeto)
             {
-                gd("- OBJETIVOS DO PROJETO", fichaInscricao.ObjetivoProjeto, ref doc);
+                AdicionarTopico("- OBJETIVOS DO PROJETO", fichaInscricao.ObjetivoProjeto, ref doc);
             }
 
             if (configuracoes.TextoLivre.UsarJustificativaProjeto)
             {
-                gd("- JUSTIFICATIVAS", fichaInscricao.JustificativaProjeto, ref doc);
+                AdicionarTopico("- JUSTIFICATIVAS", fichaInscricao.JustificativaProjeto, ref doc);
             }
 
             if (configuracoes.TextoLivre.UsarAcessibilidadeProjeto)
             {
-                gd("- ACESSIBILIDADE", fichaInscricao.AcessibilidadeProjeto, ref doc);
+                AdicionarTopico("- ACESSIBILIDADE", fichaInscricao.AcessibilidadeProjeto, ref doc);
             }
 
             if (configuracoes.TextoLivre.UsarDemocratizacaoProjeto)
             {
-                gd("- DEMOCRATIZAÇÃO", fichaInscricao.DemocratizacaoProjeto, ref doc);
+                AdicionarTopico("- DEMOCRATIZAÇÃO", fichaInscricao.DemocratizacaoProjeto, ref doc);
             }
 
             if (configuracoes.TextoLivre.UsarDesdobramentoProjeto)
             {
-                gd("- DESDOBRAMENTO E GERENCIAMENTO DA PROPOSTA", fichaInscricao.DesdobramentoProjeto, ref doc);
+                AdicionarTopico("- DESDOBRAMENTO E GERENCIAMENTO DA PROPOSTA", fichaInscricao.DesdobramentoProjeto, ref doc);
             }
 
             // Additional observations are always printed. Without text they show the placeholder.
-            gd("- OBSERVAÇÕES ADICIONAIS", fichaInscricao.ObservacoesAdicionais, ref doc);
+            AdicionarTopico("- OBSERVAÇÕES ADICIONAIS", fichaInscricao.ObservacoesAdicionais, ref doc);
         }
         private static void AdicionarMetas(ref Document doc, FichaInscricao fichaInscricao, ReferenciaConfigModel configuracoes, string aba = "")
         {
@@ -211,7 +211,7 @@ namespace FENSATOR.Utilities.PDF
             // it is applied to, or SetWidths throws. Example: in the six-column table, 25 of a
             // total of 124 is about 20% of the width.
             int[] gridPrincipaisMetas = new int[] { 25, 12, 25, 25, 25, 12 };
-            int[] gridChildPublico = new int[] { 20, 50, 12, 12 };
+            int[] gridAtividadesEstrategias = new int[] { 20, 50, 12, 12 };
             int[] gridEstimativaReceita = new int[] { 75, 25 };
 
 
@@ -255,7 +255,7 @@ namespace FENSATOR.Utilities.PDF
                 );
             }
 
-            pdfTable.SetWidths(gridChildPublico);
+            pdfTable.SetWidths(gridAtividadesEstrategias);
 
             doc.Add(pdfTable);
 
@@ -686,9 +686,9 @@ namespace FENSATOR.Utilities.PDF
             // prints "Nº DE TURMAS: 3".
             tableFormulario = TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(TableHelpper.PushCell(TableHelpper.AddText(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(
                 TableHelpper.AddCellWhen(
-                    TableHelpper.AddCellWhen(tableFormulario, fichaInscricao.FormularioProjetoFormacao.NumeroTurmas.HasValue && fichaInscricao.FormularioProjetoFormacao.NumeroTurmas.HasValue,
+                    TableHelpper.AddCellWhen(tableFormulario, fichaInscricao.FormularioProjetoFormacao.NumeroTurmas.HasValue,
                          ObterCelulaTopicos("Nº DE TURMAS", fichaInscricao.FormularioProjetoFormacao.NumeroTurmas.ToString()), ObterCelulaTopicos("Nº DE TURMAS", string.Empty)),
-                    fichaInscricao.FormularioProjetoFormacao.NumeroParticipantesPorTurma.HasValue && fichaInscricao.FormularioProjetoFormacao.NumeroParticipantesPorTurma.HasValue,
+                    fichaInscricao.FormularioProjetoFormacao.NumeroParticipantesPorTurma.HasValue,
                     ObterCelulaTopicos("Nº DE PARTICIPANTES POR TURMA", fichaInscricao.FormularioProjetoFormacao.NumeroParticipantesPorTurma.ToString()), ObterCelulaTopicos("Nº DE PARTICIPANTES POR TURMA", string.Empty)), 1), 1),
                 new Content() { Text = "METODOLOGIA", Font = Fonts.Bold }), ObterCelulaTopicos(fichaInscricao.FormularioProjetoFormacao.Metodologia)), 1), 1);
 
@@ -720,7 +720,7 @@ namespace FENSATOR.Utilities.PDF
 
             // The fee is formatted in pt-BR currency, or shown as the placeholder when it has no
             // value. Referência closes the annex.
-            doc.Add(TableHelpper.PushCell(TableHelpper.AddText(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(TableHelpper.AddCellWhen(tableFormulario, fichaInscricao.FormularioProjetoFormacao.ValorInscricaoAdesaoPorParticipante.HasValue && fichaInscricao.FormularioProjetoFormacao.ValorInscricaoAdesaoPorParticipante.HasValue, ObterCelulaTopicos(string.Format(System.Globalization.CultureInfo.GetCultureInfo("pt-BR"), "{0:C}", fichaInscricao.FormularioProjetoFormacao.ValorInscricaoAdesaoPorParticipante)), ObterCelulaTopicos(null, null)), 1), 1),
+            doc.Add(TableHelpper.PushCell(TableHelpper.AddText(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(TableHelpper.AddCellWhen(tableFormulario, fichaInscricao.FormularioProjetoFormacao.ValorInscricaoAdesaoPorParticipante.HasValue, ObterCelulaTopicos(string.Format(System.Globalization.CultureInfo.GetCultureInfo("pt-BR"), "{0:C}", fichaInscricao.FormularioProjetoFormacao.ValorInscricaoAdesaoPorParticipante)), ObterCelulaTopicos(null, null)), 1), 1),
                 new Content() { Text = "REFERÊNCIA", Font = Fonts.Bold }), ObterCelulaTopicos(fichaInscricao.FormularioProjetoFormacao.Referencia)));
         }
 
@@ -768,10 +768,10 @@ namespace FENSATOR.Utilities.PDF
         /// whitespace-only answer prints as blank space. Most sections in this file test with
         /// IsNullOrWhiteSpace instead.
         /// </summary>
-        internal static void gd(string title, string textTrue, ref Document inDoc)
+        internal static void AdicionarTopico(string title, string texto, ref Document doc)
         {
-            bool Valid = !string.IsNullOrEmpty(textTrue);
-            inDoc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(TableHelpper.AddText(
+            bool valido = !string.IsNullOrEmpty(texto);
+            doc.Add(TableHelpper.AddBlankLine(TableHelpper.AddBlankLine(TableHelpper.AddText(
                     TableHelpper.AddText(Utils.NewTable(1),
                         new Content()
                         {
@@ -779,8 +779,8 @@ namespace FENSATOR.Utilities.PDF
                         }),
                         new Content()
                         {
-                            Text = (Valid ? textTrue : "[NÃO INFORMADO]"),
-                            Font = (Valid ? Fonts.Normal : Fonts.Bold),
+                            Text = (valido ? texto : "[NÃO INFORMADO]"),
+                            Font = (valido ? Fonts.Normal : Fonts.Bold),
                             HorizontalAlignment = PdfPCell.ALIGN_JUSTIFIED,
                             Padding = new Padding()
                             {
