@@ -516,7 +516,7 @@ namespace FENSATOR.Controllers
                             return null;
                         }
                     }
-                    if (!AcoesFichaInscricaoUsuarioHelper.ObterAutorizacaoParaVizualizar(ficha).Avaliacao)
+                    if (!AcoesFichaInscricaoUsuarioHelper.ObterAutorizacaoParaVisualizar(ficha).Avaliacao)
                     {
                         return null;
                     }

@@ -80,7 +80,7 @@ namespace FENSATOR.Utilities
             //Proponente
             if (role == "proponente")
             {
-                var proponentePode = ObterAutorizacaoParaVizualizar(ficha);
+                var proponentePode = ObterAutorizacaoParaVisualizar(ficha);
                 acoes.VisualizarAvaliacao = proponentePode.Avaliacao;
                 acoes.VisualizarHabilitacao = proponentePode.Habilitacao;
                 acoes.VisualizarRespostaRecursoHabilitacao = proponentePode.Habilitacao;
@@ -98,7 +98,7 @@ namespace FENSATOR.Utilities
             return acoes;
         }
 
-        public static ProponentePodeVisualizar ObterAutorizacaoParaVizualizar(FichaInscricao ficha)
+        public static ProponentePodeVisualizar ObterAutorizacaoParaVisualizar(FichaInscricao ficha)
         {
             var temHabilitacao = ficha.Habilitacao != null;
             var temAvaliacao = ficha.Avaliacao != null;
@@ -108,22 +108,22 @@ namespace FENSATOR.Utilities
                 return new ProponentePodeVisualizar { Avaliacao = temAvaliacao, Habilitacao = temHabilitacao };
             if (ficha.Edital.FaseCorrente == null)
             {
-                var podeVizualizarAvaliacao = false;
-                var podeVizualizarHabilitacao = false;
+                var podeVisualizarAvaliacao = false;
+                var podeVisualizarHabilitacao = false;
                 if (temHabilitacao)
                 {
-                    podeVizualizarHabilitacao = ficha.Edital.Fases.FirstOrDefault(
+                    podeVisualizarHabilitacao = ficha.Edital.Fases.FirstOrDefault(
                         x => TipoFaseEnum.FasesHabilitacao.Any(f => f == x.Tipo.Id) && !x.FaseFinalizada) == null;
                 }
-                if (podeVizualizarHabilitacao && temAvaliacao)
+                if (podeVisualizarHabilitacao && temAvaliacao)
                 {
-                    podeVizualizarAvaliacao = ficha.Edital.Fases.FirstOrDefault(
+                    podeVisualizarAvaliacao = ficha.Edital.Fases.FirstOrDefault(
                         x => TipoFaseEnum.FasesAvaliacao.Any(f => f == x.Tipo.Id) && !x.FaseFinalizada) == null;
                 }
                 return new ProponentePodeVisualizar
                 {
-                    Avaliacao = podeVizualizarAvaliacao,
-                    Habilitacao = podeVizualizarHabilitacao
+                    Avaliacao = podeVisualizarAvaliacao,
+                    Habilitacao = podeVisualizarHabilitacao
                 };
             }
             if (ficha.Edital.FaseCorrente.Tipo.Id == TipoFaseEnum.Avaliacao.CodigoTipo)
