@@ -3,8 +3,6 @@ namespace FENSATOR.Entities.Validators
     using FrameworkWebApi.DataAccess;
     using FrameworkWebApi.Entities;
     using FrameworkWebApi.Validations;
-    using System;
-    using System.Linq.Expressions;
 
     /// <summary>
     /// Checks a Habilitador before saving; every rule runs with ValidationType.Both, so each
@@ -14,17 +12,17 @@ namespace FENSATOR.Entities.Validators
     {
         protected override void CommonValidations(IEntityRepository<Habilitador> repository)
         {
-            base.PropertyLengthIsValid<Habilitador>((Expression<Func<Habilitador, string>>) (x => x.NomeCompleto), 150, true, ValidationType.Both);
+            base.PropertyLengthIsValid<Habilitador>(x => x.NomeCompleto, 150, true, ValidationType.Both);
             // The CPF check runs only when the length check passes, so an over-long or missing CPF
             // gives a single length error, not a second CPF error as well.
-            if (base.PropertyLengthIsValid<Habilitador>((Expression<Func<Habilitador, string>>) (x => x.Cpf), 14, true, ValidationType.Both))
+            if (base.PropertyLengthIsValid<Habilitador>(x => x.Cpf, 14, true, ValidationType.Both))
             {
-                base.CpfIsValid<Habilitador>((Expression<Func<Habilitador, string>>) (x => x.Cpf), ValidationType.Both);
+                base.CpfIsValid<Habilitador>(x => x.Cpf, ValidationType.Both);
             }
             // Here e-mail is required, unlike for PessoaAvaliador, where the same field is
             // optional.
-            base.PropertyLengthIsValid<Habilitador>((Expression<Func<Habilitador, string>>) (x => x.Email), 100, true, ValidationType.Both);
-            base.EmailIsValid<Habilitador>((Expression<Func<Habilitador, string>>) (x => x.Email), ValidationType.Both);
+            base.PropertyLengthIsValid<Habilitador>(x => x.Email, 100, true, ValidationType.Both);
+            base.EmailIsValid<Habilitador>(x => x.Email, ValidationType.Both);
         }
     }
 }

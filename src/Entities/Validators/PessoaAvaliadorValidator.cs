@@ -12,16 +12,16 @@ namespace FENSATOR.Entities.Validators
     {
         protected override void CommonValidations(IEntityRepository<T> repository)
         {
-            base.PropertyLengthIsValid("NomeCompleto", ((PessoaAvaliador) this._entity).NomeCompleto, 150, true, ValidationType.Both);
+            base.PropertyLengthIsValid("NomeCompleto", this._entity.NomeCompleto, 150, true, ValidationType.Both);
             // CPF validity is checked only after its length passes, giving one error per bad CPF.
-            if (base.PropertyLengthIsValid("Cpf", ((PessoaAvaliador) this._entity).Cpf, 14, true, ValidationType.Both))
+            if (base.PropertyLengthIsValid("Cpf", this._entity.Cpf, 14, true, ValidationType.Both))
             {
-                base.CpfIsValid("Cpf", ((PessoaAvaliador) this._entity).Cpf, ValidationType.Both);
+                base.CpfIsValid("Cpf", this._entity.Cpf, ValidationType.Both);
             }
             // E-mail and phone are optional here; only their lengths are limited, 100 and 30.
-            base.PropertyLengthIsValid("Email", ((PessoaAvaliador) this._entity).Email, 100, false, ValidationType.Both);
-            base.PropertyLengthIsValid("Telefone", ((PessoaAvaliador) this._entity).Telefone, 30, false, ValidationType.Both);
-            base.EmailIsValid("Email", ((PessoaAvaliador) this._entity).Email, ValidationType.Both);
+            base.PropertyLengthIsValid("Email", this._entity.Email, 100, false, ValidationType.Both);
+            base.PropertyLengthIsValid("Telefone", this._entity.Telefone, 30, false, ValidationType.Both);
+            base.EmailIsValid("Email", this._entity.Email, ValidationType.Both);
         }
     }
 }
