@@ -22,7 +22,7 @@ namespace FENSATOR.Entities.Validators
 
             ValidarFases();
 
-            ValidarModalides();
+            ValidarModalidades();
             
             ValidarCriteriosDeAvaliacao();
 
@@ -118,7 +118,7 @@ namespace FENSATOR.Entities.Validators
             }
         }
 
-        private void ValidarModalides()
+        private void ValidarModalidades()
         {
             // Every inner rule dereferences Modalidades, so all of them depend on this
             // null-or-empty guard.

@@ -21,10 +21,10 @@ namespace FENSATOR.Entities.Validators
         protected override void CommonValidations(IEntityRepository<Proponente> repository)
         {
             ValideProponente();
-            ValidadeProponenteJaCadastrado(repository);
+            ValideProponenteJaCadastrado(repository);
         }
 
-        private void ValidadeProponenteJaCadastrado(IEntityRepository<Proponente> repository)
+        private void ValideProponenteJaCadastrado(IEntityRepository<Proponente> repository)
         {
             // This cast assumes the repository passed in is the NHibernate implementation. Any
             // other IEntityRepository throws InvalidCastException here, before any duplicate check
@@ -88,7 +88,7 @@ namespace FENSATOR.Entities.Validators
             }
             else
             {
-                // This matches the string comparison in ValidadeProponenteJaCadastrado. Only
+                // This matches the string comparison in ValideProponenteJaCadastrado. Only
                 // JURIDICA takes the company branch, and every other value is validated as a
                 // person.
                 if (_entity.Tipo.ToString() == TipoPessoa.JURIDICA.ToString())
