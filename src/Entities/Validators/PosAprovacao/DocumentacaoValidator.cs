@@ -13,7 +13,7 @@ namespace FENSATOR.Entities.Validators.PosAprovacao
     {
         protected override void CommonValidations(IEntityRepository<Documentacao> repository)
         {
-            PropertyIsValid(x => x.Tamanho, x => x.Tamanho <= 20, "O tamanho máximo do documento é de 20MB");
+            PropertyIsValid(x => x.Tamanho, x => x.Tamanho <= ValidatorConstants.TAMANHO_MAXIMO_ARQUIVO_MB, "O tamanho máximo do documento é de 20MB");
             // Tipo must be set; an unset type fails with its own message before the extension
             // check.
             PropertyIsValid(x => x.Tipo, x => x.Tipo != null, "O tipo do documento é obrigatório");

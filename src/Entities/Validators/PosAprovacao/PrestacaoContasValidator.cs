@@ -15,7 +15,7 @@ namespace FENSATOR.Entities.Validators.PosAprovacao
         {
             // Tamanho is compared with 20 directly, so this rule only holds if Tamanho is already
             // measured in megabytes; a byte count would almost always fail.
-            PropertyIsValid(x => x.Tamanho, x => x.Tamanho <= 20, "O tamanho máximo do documento é de 20MB");
+            PropertyIsValid(x => x.Tamanho, x => x.Tamanho <= ValidatorConstants.TAMANHO_MAXIMO_ARQUIVO_MB, "O tamanho máximo do documento é de 20MB");
             PropertyIsValid(x => x.Solicitacao, x => !string.IsNullOrEmpty(x.Solicitacao), "A solicitação é obrigatória");
             // A null extension passes this rule, but an empty string fails; "PDF" and "Pdf" pass
             // because of ToLower.
