@@ -16,7 +16,7 @@ namespace FENSATOR.Entities.Validators.PosAprovacao
             PropertyIsValid(x => x.Tamanho, x => x.Tamanho <= ValidatorConstants.TAMANHO_MAXIMO_ARQUIVO_MB, "O tamanho máximo do documento é de 20MB");
             PropertyIsValid(x => x.Solicitacao, x => !string.IsNullOrEmpty(x.Solicitacao), "A solicitação é obrigatória");
             // Null extension is accepted; otherwise only "pdf", in any case.
-            PropertyIsValid(x => x.Extensao, x => x.Extensao == null || x.Extensao.ToLower().Equals("pdf"), "O documento precisa ser do tipo PDF");
+            PropertyIsValid(x => x.Extensao, x => x.Extensao == null || x.Extensao.ToLower().Equals(ValidatorConstants.EXTENSAO_PDF), "O documento precisa ser do tipo PDF");
         }
     }
 }

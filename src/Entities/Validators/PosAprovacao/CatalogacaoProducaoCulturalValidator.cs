@@ -16,7 +16,7 @@ namespace FENSATOR.Entities.Validators.PosAprovacao
             PropertyIsValid(x => x.Tamanho, x => x.Tamanho <= ValidatorConstants.TAMANHO_MAXIMO_ARQUIVO_MB, "O tamanho máximo do documento é de 20MB");
             // Unlike the request-based uploads, there is no null guard here, so Extensao is
             // expected to be set before validation.
-            PropertyIsValid(x => x.Extensao, x => x.Extensao.ToLower().Equals("pdf"), "O documento precisa ser do tipo PDF");
+            PropertyIsValid(x => x.Extensao, x => x.Extensao.ToLower().Equals(ValidatorConstants.EXTENSAO_PDF), "O documento precisa ser do tipo PDF");
         }
     }
 }

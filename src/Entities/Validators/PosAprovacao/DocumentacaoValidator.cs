@@ -17,7 +17,7 @@ namespace FENSATOR.Entities.Validators.PosAprovacao
             // Tipo must be set; an unset type fails with its own message before the extension
             // check.
             PropertyIsValid(x => x.Tipo, x => x.Tipo != null, "O tipo do documento é obrigatório");
-            PropertyIsValid(x => x.Extensao, x => x.Extensao.ToLower().Equals("pdf"), "O documento precisa ser do tipo PDF");
+            PropertyIsValid(x => x.Extensao, x => x.Extensao.ToLower().Equals(ValidatorConstants.EXTENSAO_PDF), "O documento precisa ser do tipo PDF");
 
 
         }

@@ -15,7 +15,7 @@ namespace FENSATOR.Entities.Validators.PosAprovacao
             PropertyIsValid(x => x.Tamanho, x => x.Tamanho <= ValidatorConstants.TAMANHO_MAXIMO_ARQUIVO_MB, "O tamanho máximo do documento é de 20MB");
             // Extensao is read without a null check, so it must be filled in before this rule
             // runs.
-            PropertyIsValid(x => x.Extensao, x => x.Extensao.ToLower().Equals("pdf"), "O documento precisa ser do tipo PDF");
+            PropertyIsValid(x => x.Extensao, x => x.Extensao.ToLower().Equals(ValidatorConstants.EXTENSAO_PDF), "O documento precisa ser do tipo PDF");
         }
     }
 }

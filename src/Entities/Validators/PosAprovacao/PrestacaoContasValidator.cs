@@ -19,7 +19,7 @@ namespace FENSATOR.Entities.Validators.PosAprovacao
             PropertyIsValid(x => x.Solicitacao, x => !string.IsNullOrEmpty(x.Solicitacao), "A solicitação é obrigatória");
             // A null extension passes this rule, but an empty string fails; "PDF" and "Pdf" pass
             // because of ToLower.
-            PropertyIsValid(x => x.Extensao, x => x.Extensao == null || x.Extensao.ToLower().Equals("pdf"), "O documento precisa ser do tipo PDF");
+            PropertyIsValid(x => x.Extensao, x => x.Extensao == null || x.Extensao.ToLower().Equals(ValidatorConstants.EXTENSAO_PDF), "O documento precisa ser do tipo PDF");
         }
     }
 }
