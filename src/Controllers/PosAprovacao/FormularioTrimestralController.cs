@@ -62,16 +62,16 @@ namespace FENSATOR.Controllers.PosAprovacao
 
             var rep = new FormularioTrimestralRepository();
 
-            var doc = rep.GetDocumentos(user.Id);
+            var documentos = rep.GetDocumentos(user.Id);
 
             var cont = 1;
-            foreach (var doc2 in doc)
+            foreach (var documento in documentos)
             {
-                doc2.Linha = cont;
+                documento.Linha = cont;
                 cont++;
             }
 
-            return doc;
+            return documentos;
         }
 
         public override FormularioTrimestralModel Get(int id)
