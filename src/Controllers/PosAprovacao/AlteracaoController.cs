@@ -44,11 +44,9 @@ namespace FENSATOR.Controllers.PosAprovacao
                 .ConvertToBase64()
                 .FileName(alteracao.NomeCompleto());
 
-            var file = new FileResult(
+            return new FileResult(
                 alteracao.Conteudo,
                 alteracao.NomeCompleto());
-
-            return file;
         }
 
         public override IEnumerable<AlteracaoModel> Get()
@@ -88,9 +86,7 @@ namespace FENSATOR.Controllers.PosAprovacao
                 entityModel.FichasVinculadas.Remove(item);
             }
 
-            var result = base.Post(entityModel);
-
-            return result;
+            return base.Post(entityModel);
         }
 
         public override void Put([FromBody] AlteracaoModel entityModel)

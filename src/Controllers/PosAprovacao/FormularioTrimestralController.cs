@@ -43,11 +43,9 @@ namespace FENSATOR.Controllers.PosAprovacao
                 .ConvertToBase64()
                 .FileName(formulariotrimestral.NomeCompleto());
 
-            var file = new FileResult(
+            return new FileResult(
                 formulariotrimestral.Conteudo,
                 formulariotrimestral.NomeCompleto());
-
-            return file;
         }
 
         public override IEnumerable<FormularioTrimestralModel> Get()
@@ -87,9 +85,7 @@ namespace FENSATOR.Controllers.PosAprovacao
                 entityModel.FichasVinculadas.Remove(item);
             }
 
-            var result = base.Post(entityModel);
-
-            return result;
+            return base.Post(entityModel);
         }
 
         public override void Put([FromBody] FormularioTrimestralModel entityModel)

@@ -43,11 +43,9 @@ namespace FENSATOR.Controllers.PosAprovacao
                 .ConvertToBase64()
                 .FileName(prestacaoconta.NomeCompleto());
 
-            var file = new FileResult(
+            return new FileResult(
                 prestacaoconta.Conteudo,
                 prestacaoconta.NomeCompleto());
-
-            return file;
         }
 
         public override IEnumerable<PrestacaoContasModel> Get()
@@ -87,9 +85,7 @@ namespace FENSATOR.Controllers.PosAprovacao
                 entityModel.FichasVinculadas.Remove(item);
             }
 
-            var result = base.Post(entityModel);
-
-            return result;
+            return base.Post(entityModel);
         }
 
         public override void Put([FromBody] PrestacaoContasModel entityModel)
