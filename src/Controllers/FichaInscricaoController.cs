@@ -764,7 +764,7 @@ namespace FENSATOR.Controllers
 
             _repository.Save(fichaInscricao);
 
-            return Request.CreateResponse(HttpStatusCode.Created, ((Entity)fichaInscricao).Id);
+            return Request.CreateResponse(HttpStatusCode.Created, fichaInscricao.Id);
         }
 
         public override void Put([FromBody]FichaInscricaoModel fichaInscricaoModel)
