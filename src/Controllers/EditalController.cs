@@ -93,7 +93,7 @@ namespace FENSATOR.Controllers
         [Route("GetEditalPossuiFichaVinculada/{id:int}", Name = "GetEditalPossuiFichaVinculada")]
         public bool GetEditalPossuiFichaVinculada(int id)
         {
-            var fichaRepository = new FrameworkWebApi.DataAccess.NH.EntityRepository<FichaInscricao>(((EntityRepositoryBase<Edital>)_repository).Session);
+            var fichaRepository = new FrameworkWebApi.DataAccess.NH.EntityRepository<FichaInscricao>(_repository.Session);
 
             return fichaRepository.Any(x => x.Edital.Id == id);
         }

@@ -51,7 +51,7 @@ namespace FENSATOR.Controllers.PosAprovacao
 
         public override IEnumerable<AlteracaoModel> Get()
         {
-            var repo = new EntityRepositoryBase<Proponente>(((EntityRepositoryBase<Alteracao>)_repository).Session);
+            var repo = new EntityRepositoryBase<Proponente>(_repository.Session);
             var user = repo.FirstOrDefault(x => x.Usuario == UserHelpper.UserName);
 
             // A user with no applicant record has no submissions.

@@ -50,7 +50,7 @@ namespace FENSATOR.Controllers.PosAprovacao
 
         public override IEnumerable<FormularioTrimestralModel> Get()
         {
-            var repo = new EntityRepositoryBase<Proponente>(((EntityRepositoryBase<FormularioTrimestral>)_repository).Session);
+            var repo = new EntityRepositoryBase<Proponente>(_repository.Session);
             var user = repo.FirstOrDefault(x => x.Usuario == UserHelpper.UserName);
 
             // A user with no applicant record has no submissions.

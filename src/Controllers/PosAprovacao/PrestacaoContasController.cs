@@ -50,7 +50,7 @@ namespace FENSATOR.Controllers.PosAprovacao
 
         public override IEnumerable<PrestacaoContasModel> Get()
         {
-            var repo = new EntityRepositoryBase<Proponente>(((EntityRepositoryBase<PrestacaoContas>)_repository).Session);
+            var repo = new EntityRepositoryBase<Proponente>(_repository.Session);
             var user = repo.FirstOrDefault(x => x.Usuario == UserHelpper.UserName);
 
             // A user with no applicant record has no submissions.
