@@ -18,8 +18,8 @@ namespace FENSATOR.Controllers.PosAprovacao
     using System.Linq;
     using System.Net.Http;
     using System.Web.Http;
-    using File = FrameworkWebApi.Entities.File
-    ;
+    using File = FrameworkWebApi.Entities.File;
+
     [FrameworkWebApi.Filters.CustomExceptionFilter]
     [RoutePrefix("api/alteracao")]
     public class AlteracaoController : EntityNHController<Alteracao, AlteracaoModel>
