@@ -47,39 +47,39 @@ namespace FENSATOR.Controllers
         public ProponenteModel GetProponenteLogado()
         {
             string usuario = GetUserFromContext();
-            var Proponenteresult = new EntityRepositoryBase<Proponente>();
-            var edital = Proponenteresult.Where(x => x.Usuario == usuario).FirstOrDefault();
-            return Mapper.Map<ProponenteModel>(edital);
+            var ProponenteResult = new EntityRepositoryBase<Proponente>();
+            var proponente = ProponenteResult.Where(x => x.Usuario == usuario).FirstOrDefault();
+            return Mapper.Map<ProponenteModel>(proponente);
         }
 
         [Route("GetDeclaracaoProponente/{id:int}", Name = "GetDeclaracaoProponente")]
         [HttpPost]
         public FileResult GetDeclaracaoProponente(int id)
         {
-            var DeclaracaoProponenteotResult = new EntityRepositoryBase<DeclaracaoProponente>()
+            var DeclaracaoProponenteResult = new EntityRepositoryBase<DeclaracaoProponente>()
                                      .Where(x => x.Id == id)
                                      .FirstOrDefault();
 
-            if (DeclaracaoProponenteotResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Declaracao.Id == id)))
+            if (DeclaracaoProponenteResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Declaracao.Id == id)))
                 return null;
 
-            return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoProponenteotResult.Conteudo)
-                         .FileName(DeclaracaoProponenteotResult.NomeCompleto()).ConvertToBase64();
+            return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoProponenteResult.Conteudo)
+                         .FileName(DeclaracaoProponenteResult.NomeCompleto()).ConvertToBase64();
         }
 
         [Route("GetDeclaracaoDirigente/{id:int}", Name = "GetDeclaracaoDirigente")]
         [HttpPost]
         public FileResult GetDeclaracaoDirigente(int id)
         {
-            var DeclaracaoDirigenteotResult = new EntityRepositoryBase<DeclaracaoDirigente>()
+            var DeclaracaoDirigenteResult = new EntityRepositoryBase<DeclaracaoDirigente>()
                                      .Where(x => x.Id == id)
                                      .FirstOrDefault();
 
-            if (DeclaracaoDirigenteotResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Dirigente.Declaracao.Id == id)))
+            if (DeclaracaoDirigenteResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Dirigente.Declaracao.Id == id)))
                 return null;
 
-            return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoDirigenteotResult.Conteudo)
-                                        .FileName(DeclaracaoDirigenteotResult.NomeCompleto()).ConvertToBase64();
+            return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoDirigenteResult.Conteudo)
+                                        .FileName(DeclaracaoDirigenteResult.NomeCompleto()).ConvertToBase64();
         }
 
         /// <summary>
