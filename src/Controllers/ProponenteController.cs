@@ -1,6 +1,7 @@
 using AutoMapper;
 using FENSATOR.DataAccess;
 using FENSATOR.Entities;
+using FENSATOR.Entities.Enums;
 using FENSATOR.Entities.Inscricao;
 using FENSATOR.Models;
 using FrameworkWebApi.Controllers;
@@ -186,11 +187,11 @@ namespace FENSATOR.Controllers
 
                 if (proponenteModel.Atuacao != null)
                 {
-                    if (proponenteModel.Atuacao.Id == 5 || proponenteModel.Atuacao.Id == 6)
+                    if (proponenteModel.Atuacao.Id == AtuacaoEnum.NaoTrabalha || proponenteModel.Atuacao.Id == AtuacaoEnum.Outra)
                     {
                         proponenteModel.AtuacaoFuncao = null;
                     }
-                    else if (proponenteModel.Atuacao.Id != 1)
+                    else if (proponenteModel.Atuacao.Id != AtuacaoEnum.Estudante)
                     {
                         proponenteModel.AtuacaoArea = null;
                         proponenteModel.AtuacaoFuncao = null;
@@ -238,11 +239,11 @@ namespace FENSATOR.Controllers
 
                 if (proponenteModel.Dirigente != null && proponenteModel.Dirigente.Atuacao != null)
                 {
-                    if (proponenteModel.Dirigente.Atuacao.Id == 5 || proponenteModel.Dirigente.Atuacao.Id == 6)
+                    if (proponenteModel.Dirigente.Atuacao.Id == AtuacaoEnum.NaoTrabalha || proponenteModel.Dirigente.Atuacao.Id == AtuacaoEnum.Outra)
                     {
                         proponenteModel.Dirigente.AtuacaoFuncao = null;
                     }
-                    else if (proponenteModel.Dirigente.Atuacao.Id != 1)
+                    else if (proponenteModel.Dirigente.Atuacao.Id != AtuacaoEnum.Estudante)
                     {
                         proponenteModel.Dirigente.AtuacaoArea = null;
                         proponenteModel.Dirigente.AtuacaoFuncao = null;
