@@ -73,10 +73,10 @@ namespace FENSATOR.Controllers
         [Route("GetEditaisFichas", Name = "GetEditaisFichas")]
         public EditaisFichasInscricaoModel GetEditaisFichas()
         {
-            var usuarioLogado = UserHelpper.FirstUserRole;
+            var role = UserHelpper.FirstUserRole;
 
             
-            switch (usuarioLogado)
+            switch (role)
             {
                 case "administrador":
                     return new EditalFichaManager().GetAdministradorFichas();
