@@ -955,22 +955,22 @@ namespace FENSATOR.Controllers
 
                 if (ficha.FichaTecnicaConvidados != null)
                 {
-                    foreach (var equipeBaseadoNoProponente in ficha.FichaTecnicaConvidados)
+                    foreach (var convidado in ficha.FichaTecnicaConvidados)
                     {
-                        if (equipeBaseadoNoProponente.CartaAceite != null)
+                        if (convidado.CartaAceite != null)
                         {
-                            if (equipeBaseadoNoProponente.CartaAceite.Id == 0)
-                                equipeBaseadoNoProponente.CartaAceite.DataDeCriacao = DateTime.Now;
-                            equipeBaseadoNoProponente.CartaAceite.DataDaUltimaAlteracao = DateTime.Now;
-                            equipeBaseadoNoProponente.CartaAceite.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
+                            if (convidado.CartaAceite.Id == 0)
+                                convidado.CartaAceite.DataDeCriacao = DateTime.Now;
+                            convidado.CartaAceite.DataDaUltimaAlteracao = DateTime.Now;
+                            convidado.CartaAceite.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
                         }
 
-                        if (equipeBaseadoNoProponente.Curriculo != null)
+                        if (convidado.Curriculo != null)
                         {
-                            if (equipeBaseadoNoProponente.Curriculo.Id == 0)
-                                equipeBaseadoNoProponente.Curriculo.DataDeCriacao = DateTime.Now;
-                            equipeBaseadoNoProponente.Curriculo.DataDaUltimaAlteracao = DateTime.Now;
-                            equipeBaseadoNoProponente.Curriculo.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
+                            if (convidado.Curriculo.Id == 0)
+                                convidado.Curriculo.DataDeCriacao = DateTime.Now;
+                            convidado.Curriculo.DataDaUltimaAlteracao = DateTime.Now;
+                            convidado.Curriculo.UsuarioDaUltimaAlteracao = UserHelpper.UserName;
                         }
                     }
                 }
