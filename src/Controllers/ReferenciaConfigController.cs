@@ -70,10 +70,10 @@ namespace FENSATOR.Controllers
                 modelRetorno.UsarSegmentoPrincipal = listaConfig.Where(x => x.Parametro == "segmento_principal").
                     Select(x => x.Valor).FirstOrDefault() == "true" ? true : false;
 
-                int out1 = 1;
+                int quantidade = 1;
                 // A missing or non-numeric value defaults to 1, e.g. "abc" gives 1 and "3" gives
                 // 3.
-                modelRetorno.QuantidadeMaximaSegmentos = int.TryParse(quantidadeMaximaSegmento, out out1) ? out1 : 1;
+                modelRetorno.QuantidadeMaximaSegmentos = int.TryParse(quantidadeMaximaSegmento, out quantidade) ? quantidade : 1;
                 return modelRetorno;
             }
 
