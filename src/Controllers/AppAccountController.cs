@@ -23,14 +23,14 @@ namespace FENSATOR.Controllers
         [Route("GetMenu", Name = "GetMenu")]
         public IList<MenuModel> GetMenu()
         {
-            var roles = UserHelpper.FirstUserRole;
+            var role = UserHelpper.FirstUserRole;
 
             // No role gives an empty menu rather than an error.
-            if (string.IsNullOrEmpty(roles))
+            if (string.IsNullOrEmpty(role))
                 return new List<MenuModel>();
 
             // Roles are compared in lowercase, so the case labels must stay lowercase.
-            switch (roles.ToLower())
+            switch (role.ToLower())
             {
                 // Administrators get the full menu; Separador entries mark group breaks and repeat
                 // on purpose.
