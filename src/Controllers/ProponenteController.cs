@@ -1,6 +1,7 @@
 using AutoMapper;
 using FENSATOR.DataAccess;
 using FENSATOR.Entities;
+using FENSATOR.Entities.Enums;
 using FENSATOR.Entities.Inscricao;
 using FENSATOR.Models;
 using FrameworkWebApi.Controllers;
@@ -47,39 +48,39 @@ namespace FENSATOR.Controllers
         public ProponenteModel GetProponenteLogado()
         {
             string usuario = GetUserFromContext();
-            var Proponenteresult = new EntityRepositoryBase<Proponente>();
-            var edital = Proponenteresult.Where(x => x.Usuario == usuario).FirstOrDefault();
-            return Mapper.Map<ProponenteModel>(edital);
+            var ProponenteResult = new EntityRepositoryBase<Proponente>();
+            var proponente = ProponenteResult.Where(x => x.Usuario == usuario).FirstOrDefault();
+            return Mapper.Map<ProponenteModel>(proponente);
         }
 
         [Route("GetDeclaracaoProponente/{id:int}", Name = "GetDeclaracaoProponente")]
         [HttpPost]
         public FileResult GetDeclaracaoProponente(int id)
         {
-            var DeclaracaoProponenteotResult = new EntityRepositoryBase<DeclaracaoProponente>()
+            var DeclaracaoProponenteResult = new EntityRepositoryBase<DeclaracaoProponente>()
                                      .Where(x => x.Id == id)
                                      .FirstOrDefault();
 
-            if (DeclaracaoProponenteotResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Declaracao.Id == id)))
+            if (DeclaracaoProponenteResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Declaracao.Id == id)))
                 return null;
 
-            return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoProponenteotResult.Conteudo)
-                         .FileName(DeclaracaoProponenteotResult.NomeCompleto()).ConvertToBase64();
+            return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoProponenteResult.Conteudo)
+                         .FileName(DeclaracaoProponenteResult.NomeCompleto()).ConvertToBase64();
         }
 
         [Route("GetDeclaracaoDirigente/{id:int}", Name = "GetDeclaracaoDirigente")]
         [HttpPost]
         public FileResult GetDeclaracaoDirigente(int id)
         {
-            var DeclaracaoDirigenteotResult = new EntityRepositoryBase<DeclaracaoDirigente>()
+            var DeclaracaoDirigenteResult = new EntityRepositoryBase<DeclaracaoDirigente>()
                                      .Where(x => x.Id == id)
                                      .FirstOrDefault();
 
-            if (DeclaracaoDirigenteotResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Dirigente.Declaracao.Id == id)))
+            if (DeclaracaoDirigenteResult == null || !PodeBaixarDeclaracao(_repository.FirstOrDefault(x => x.Dirigente.Declaracao.Id == id)))
                 return null;
 
-            return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoDirigenteotResult.Conteudo)
-                                        .FileName(DeclaracaoDirigenteotResult.NomeCompleto()).ConvertToBase64();
+            return FluentBuilder<FileDownload>.Build.ByteArray(DeclaracaoDirigenteResult.Conteudo)
+                                        .FileName(DeclaracaoDirigenteResult.NomeCompleto()).ConvertToBase64();
         }
 
         /// <summary>
@@ -186,11 +187,11 @@ namespace FENSATOR.Controllers
 
                 if (proponenteModel.Atuacao != null)
                 {
-                    if (proponenteModel.Atuacao.Id == 5 || proponenteModel.Atuacao.Id == 6)
+                    if (proponenteModel.Atuacao.Id == AtuacaoEnum.NaoTrabalha || proponenteModel.Atuacao.Id == AtuacaoEnum.Outra)
                     {
                         proponenteModel.AtuacaoFuncao = null;
                     }
-                    else if (proponenteModel.Atuacao.Id != 1)
+                    else if (proponenteModel.Atuacao.Id != AtuacaoEnum.Estudante)
                     {
                         proponenteModel.AtuacaoArea = null;
                         proponenteModel.AtuacaoFuncao = null;
@@ -238,11 +239,11 @@ namespace FENSATOR.Controllers
 
                 if (proponenteModel.Dirigente != null && proponenteModel.Dirigente.Atuacao != null)
                 {
-                    if (proponenteModel.Dirigente.Atuacao.Id == 5 || proponenteModel.Dirigente.Atuacao.Id == 6)
+                    if (proponenteModel.Dirigente.Atuacao.Id == AtuacaoEnum.NaoTrabalha || proponenteModel.Dirigente.Atuacao.Id == AtuacaoEnum.Outra)
                     {
                         proponenteModel.Dirigente.AtuacaoFuncao = null;
                     }
-                    else if (proponenteModel.Dirigente.Atuacao.Id != 1)
+                    else if (proponenteModel.Dirigente.Atuacao.Id != AtuacaoEnum.Estudante)
                     {
                         proponenteModel.Dirigente.AtuacaoArea = null;
                         proponenteModel.Dirigente.AtuacaoFuncao = null;

@@ -18,8 +18,8 @@ namespace FENSATOR.Controllers.PosAprovacao
     using System.Linq;
     using System.Net.Http;
     using System.Web.Http;
-    using File = FrameworkWebApi.Entities.File
-    ;
+    using File = FrameworkWebApi.Entities.File;
+
     [FrameworkWebApi.Filters.CustomExceptionFilter]
     [RoutePrefix("api/alteracao")]
     public class AlteracaoController : EntityNHController<Alteracao, AlteracaoModel>
@@ -44,16 +44,14 @@ namespace FENSATOR.Controllers.PosAprovacao
                 .ConvertToBase64()
                 .FileName(alteracao.NomeCompleto());
 
-            var file = new FileResult(
+            return new FileResult(
                 alteracao.Conteudo,
                 alteracao.NomeCompleto());
-
-            return file;
         }
 
         public override IEnumerable<AlteracaoModel> Get()
         {
-            var repo = new EntityRepositoryBase<Proponente>(((EntityRepositoryBase<Alteracao>)_repository).Session);
+            var repo = new EntityRepositoryBase<Proponente>(_repository.Session);
             var user = repo.FirstOrDefault(x => x.Usuario == UserHelpper.UserName);
 
             // A user with no applicant record has no submissions.
@@ -63,16 +61,16 @@ namespace FENSATOR.Controllers.PosAprovacao
 
             var rep = new AlteracaoRepository();
 
-            var doc = rep.GetDocumentos(user.Id);
+            var documentos = rep.GetDocumentos(user.Id);
 
             var cont = 1;
-            foreach (var doc2 in doc)
+            foreach (var documento in documentos)
             {
-                doc2.Linha = cont;
+                documento.Linha = cont;
                 cont++;
             }
 
-            return doc;
+            return documentos;
         }
 
         public override AlteracaoModel Get(int id)
@@ -88,9 +86,7 @@ namespace FENSATOR.Controllers.PosAprovacao
                 entityModel.FichasVinculadas.Remove(item);
             }
 
-            var result = base.Post(entityModel);
-
-            return result;
+            return base.Post(entityModel);
         }
 
         public override void Put([FromBody] AlteracaoModel entityModel)

@@ -43,16 +43,14 @@ namespace FENSATOR.Controllers.PosAprovacao
                 .ConvertToBase64()
                 .FileName(formulariotrimestral.NomeCompleto());
 
-            var file = new FileResult(
+            return new FileResult(
                 formulariotrimestral.Conteudo,
                 formulariotrimestral.NomeCompleto());
-
-            return file;
         }
 
         public override IEnumerable<FormularioTrimestralModel> Get()
         {
-            var repo = new EntityRepositoryBase<Proponente>(((EntityRepositoryBase<FormularioTrimestral>)_repository).Session);
+            var repo = new EntityRepositoryBase<Proponente>(_repository.Session);
             var user = repo.FirstOrDefault(x => x.Usuario == UserHelpper.UserName);
 
             // A user with no applicant record has no submissions.
@@ -62,16 +60,16 @@ namespace FENSATOR.Controllers.PosAprovacao
 
             var rep = new FormularioTrimestralRepository();
 
-            var doc = rep.GetDocumentos(user.Id);
+            var documentos = rep.GetDocumentos(user.Id);
 
             var cont = 1;
-            foreach (var doc2 in doc)
+            foreach (var documento in documentos)
             {
-                doc2.Linha = cont;
+                documento.Linha = cont;
                 cont++;
             }
 
-            return doc;
+            return documentos;
         }
 
         public override FormularioTrimestralModel Get(int id)
@@ -87,9 +85,7 @@ namespace FENSATOR.Controllers.PosAprovacao
                 entityModel.FichasVinculadas.Remove(item);
             }
 
-            var result = base.Post(entityModel);
-
-            return result;
+            return base.Post(entityModel);
         }
 
         public override void Put([FromBody] FormularioTrimestralModel entityModel)
