@@ -63,12 +63,12 @@ namespace FENSATOR.Controllers
             if(listaConfig.Count > 0)
 			{
                 var modelRetorno = new ReferenciaConfigSegmentoModel();
-                var quantidadeMaximaSegmento = listaConfig.Where(x => x.Parametro == "segmento_quantidade_maxima").
+                var quantidadeMaximaSegmento = listaConfig.Where(x => x.Parametro == ReferenciaConfigConstants.SEGMENTO_QUANTIDADE_MAXIMA).
                     Select(x => x.Valor).FirstOrDefault();
                 // Only the exact lowercase string "true" enables the main segment; a missing or
                 // differently cased value gives false.
-                modelRetorno.UsarSegmentoPrincipal = listaConfig.Where(x => x.Parametro == "segmento_principal").
-                    Select(x => x.Valor).FirstOrDefault() == "true" ? true : false;
+                modelRetorno.UsarSegmentoPrincipal = listaConfig.Where(x => x.Parametro == ReferenciaConfigConstants.SEGMENTO_PRINCIPAL).
+                    Select(x => x.Valor).FirstOrDefault() == ReferenciaConfigConstants.VALUE_TRUE ? true : false;
 
                 int quantidade = 1;
                 // A missing or non-numeric value defaults to 1, e.g. "abc" gives 1 and "3" gives
