@@ -6,9 +6,9 @@ namespace FENSATOR.DataAccess.Mappings
     /// <summary>
     /// Lookup of change types, mapped to tipo_alteracao.
     /// </summary>
-    public class TipoAlteracaooMap : EntityNHMap<TipoAlteracao>
+    public class TipoAlteracaoMap : EntityNHMap<TipoAlteracao>
     {
-        public TipoAlteracaooMap()
+        public TipoAlteracaoMap()
         {
             Schema("fensator");
             Table("tipo_alteracao");
