@@ -23,12 +23,12 @@ namespace FENSATOR.DataAccess
         /// </summary>
         public IList<Conselheiro> GetConselheiros(Expression<Func<Conselheiro, bool>> condicao)
         {
-            var role = GetUserFromContext();
-            var pareceristas = base.Get(condicao);
-            foreach (var p in pareceristas)
+            var usuario = GetUserFromContext();
+            var conselheiros = base.Get(condicao);
+            foreach (var conselheiro in conselheiros)
             {
                 
-                var id = p.Id;
+                var id = conselheiro.Id;
 
                 // Only a constant table name is put into the string. The id and year are bound as
                 // parameters.
@@ -56,16 +56,16 @@ namespace FENSATOR.DataAccess
                 // so it keeps whatever value it already held.
                 if (idsFichasAvaliacao != null && idsFichasAvaliacao.Count > 0 && idsFichasAvaliacao[0] != null)
                 {
-                    p.FichasInscricaoAvaliacao = repFichas.Get(x => idsFichasAvaliacao.Contains(x.Id));
+                    conselheiro.FichasInscricaoAvaliacao = repFichas.Get(x => idsFichasAvaliacao.Contains(x.Id));
                 }
 
                 if (idsFichasRepostaRecursoAvaliacao != null && idsFichasRepostaRecursoAvaliacao.Count > 0 && idsFichasRepostaRecursoAvaliacao[0] != null)
                 {
-                    p.FichasInscricaoRespostaRecurso = repFichas.Get(x => idsFichasRepostaRecursoAvaliacao.Contains(x.Id));
+                    conselheiro.FichasInscricaoRespostaRecurso = repFichas.Get(x => idsFichasRepostaRecursoAvaliacao.Contains(x.Id));
                 }
             }
 
-            return pareceristas;
+            return conselheiros;
         }
 
         /// <summary>
@@ -76,20 +76,20 @@ namespace FENSATOR.DataAccess
         protected override Expression<Func<Conselheiro, Conselheiro>> SpecificFields()
         {
 
-            var convidado = Expression.Parameter(typeof(Conselheiro), "conselheiro");
+            var conselheiro = Expression.Parameter(typeof(Conselheiro), "conselheiro");
 
             return Expression.Lambda<Func<Conselheiro, Conselheiro>>(
                 Expression.MemberInit(Expression.New(typeof(Conselheiro)),
-                    Expression.Bind(typeof(Entity).GetMethod("set_Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new Type[] { typeof(int) }, null), Expression.Property(convidado, typeof(Entity).GetMethod("get_Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new Type[] { }, null))),
-                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Cpf", new Type[] { typeof(string) }), Expression.Property(convidado, typeof(Conselheiro).GetMethod("get_Cpf", new Type[] { }))),
-                    Expression.Bind(typeof(Conselheiro).GetMethod("set_DataNascimento", new Type[] { typeof(DateTime) }), Expression.Property(convidado, typeof(Conselheiro).GetMethod("get_DataNascimento", new Type[] { }))),
-                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Email", new Type[] { typeof(string) }), Expression.Property(convidado, typeof(Conselheiro).GetMethod("get_Email", new Type[] { }))),
-                    Expression.Bind(typeof(Conselheiro).GetMethod("set_NomeCompleto", new Type[] { typeof(string) }), Expression.Property(convidado, typeof(Conselheiro).GetMethod("get_NomeCompleto", new Type[] { }))),
-                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Telefone", new Type[] { typeof(string) }), Expression.Property(convidado, typeof(Conselheiro).GetMethod("get_Telefone", new Type[] { }))),
-                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Usuario", new Type[] { typeof(string) }), Expression.Property(convidado, typeof(Conselheiro).GetMethod("get_Usuario", new Type[] { }))),
-                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Status", new Type[] { typeof(Status) }), Expression.Property(convidado, typeof(Conselheiro).GetMethod("get_Status", new Type[] { })))
+                    Expression.Bind(typeof(Entity).GetMethod("set_Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new Type[] { typeof(int) }, null), Expression.Property(conselheiro, typeof(Entity).GetMethod("get_Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new Type[] { }, null))),
+                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Cpf", new Type[] { typeof(string) }), Expression.Property(conselheiro, typeof(Conselheiro).GetMethod("get_Cpf", new Type[] { }))),
+                    Expression.Bind(typeof(Conselheiro).GetMethod("set_DataNascimento", new Type[] { typeof(DateTime) }), Expression.Property(conselheiro, typeof(Conselheiro).GetMethod("get_DataNascimento", new Type[] { }))),
+                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Email", new Type[] { typeof(string) }), Expression.Property(conselheiro, typeof(Conselheiro).GetMethod("get_Email", new Type[] { }))),
+                    Expression.Bind(typeof(Conselheiro).GetMethod("set_NomeCompleto", new Type[] { typeof(string) }), Expression.Property(conselheiro, typeof(Conselheiro).GetMethod("get_NomeCompleto", new Type[] { }))),
+                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Telefone", new Type[] { typeof(string) }), Expression.Property(conselheiro, typeof(Conselheiro).GetMethod("get_Telefone", new Type[] { }))),
+                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Usuario", new Type[] { typeof(string) }), Expression.Property(conselheiro, typeof(Conselheiro).GetMethod("get_Usuario", new Type[] { }))),
+                    Expression.Bind(typeof(Conselheiro).GetMethod("set_Status", new Type[] { typeof(Status) }), Expression.Property(conselheiro, typeof(Conselheiro).GetMethod("get_Status", new Type[] { })))
                 ),
-                convidado
+                conselheiro
             );
         }
     }
