@@ -47,7 +47,7 @@ namespace FENSATOR.DataAccess
                                  .SetInt32("idConselheiro", id)
                                  .SetInt32("ano", UserHelpper.ReferenceYear);
 
-                var idsFichasRepostaRecursoAvaliacao = aux.List<int?>();
+                var idsFichasRespostaRecursoAvaliacao = aux.List<int?>();
 
                 // One fichas repository is created for each conselheiro.
                 var repFichas = new FichaInscricaoRepository();
@@ -59,9 +59,9 @@ namespace FENSATOR.DataAccess
                     conselheiro.FichasInscricaoAvaliacao = repFichas.Get(x => idsFichasAvaliacao.Contains(x.Id));
                 }
 
-                if (idsFichasRepostaRecursoAvaliacao != null && idsFichasRepostaRecursoAvaliacao.Count > 0 && idsFichasRepostaRecursoAvaliacao[0] != null)
+                if (idsFichasRespostaRecursoAvaliacao != null && idsFichasRespostaRecursoAvaliacao.Count > 0 && idsFichasRespostaRecursoAvaliacao[0] != null)
                 {
-                    conselheiro.FichasInscricaoRespostaRecurso = repFichas.Get(x => idsFichasRepostaRecursoAvaliacao.Contains(x.Id));
+                    conselheiro.FichasInscricaoRespostaRecurso = repFichas.Get(x => idsFichasRespostaRecursoAvaliacao.Contains(x.Id));
                 }
             }
 

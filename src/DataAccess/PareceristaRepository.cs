@@ -46,7 +46,7 @@ namespace FENSATOR.DataAccess
                 
                 // Same query shape as above, but over the second assignment table, whose ids feed
                 // FichasInscricaoRespostaRecurso.
-                var idsFichasRepostaRecursoAvaliacao = Session.CreateSQLQuery(string.Format(@"select i.id_ficha_inscricao from fensator.parecerista p  Inner join {0} i on i.id_parecerista = p.id 
+                var idsFichasRespostaRecursoAvaliacao = Session.CreateSQLQuery(string.Format(@"select i.id_ficha_inscricao from fensator.parecerista p  Inner join {0} i on i.id_parecerista = p.id 
                                  Inner Join Fensator.ficha_inscricao Fic on Fic.id = I.id_ficha_inscricao Inner Join Fensator.edital Edt on Edt.id = Fic.id_edital
                                  Inner Join Fensator.referencia Ref on Ref.id = Edt.id_referencia where p.id = :idParecerista  and ref.ano = :ano", "fensator.parecerista_avaliacao_inscricao"))
                                 .SetInt32("idParecerista", idParecerista)
@@ -62,8 +62,8 @@ namespace FENSATOR.DataAccess
 
                 // Same guard as the first list: a null first id leaves
                 // FichasInscricaoRespostaRecurso as it was.
-                if (idsFichasRepostaRecursoAvaliacao != null && idsFichasRepostaRecursoAvaliacao.Count > 0 && idsFichasRepostaRecursoAvaliacao[0] != null)
-                    parecerista.FichasInscricaoRespostaRecurso = repFichas.Get(x => idsFichasRepostaRecursoAvaliacao.Contains(x.Id));
+                if (idsFichasRespostaRecursoAvaliacao != null && idsFichasRespostaRecursoAvaliacao.Count > 0 && idsFichasRespostaRecursoAvaliacao[0] != null)
+                    parecerista.FichasInscricaoRespostaRecurso = repFichas.Get(x => idsFichasRespostaRecursoAvaliacao.Contains(x.Id));
             }
    
             return result;
