@@ -18,17 +18,17 @@ namespace FENSATOR.DataAccess
         {
             // DATEADD keeps the last day open in full. With data_fim at midnight on day 10, the
             // action stays open until midnight on day 11.
-            var aa = Session.CreateSQLQuery(
+            var query = Session.CreateSQLQuery(
                 @"Select distinct Asp.id_acoes_posteriores From Cultura.Fensator.acoes_posteriores Asp
                                  Inner Join Cultura.Fensator.edital Edt on Asp.id_edital = Edt.id Inner Join Cultura.Fensator.Referencia Ref on Ref.id = Edt.id_referencia
                                  Inner Join Cultura.Fensator.Ficha_Inscricao Fic on Fic.id_edital = Edt.id Where Asp.data_inicio <= GETDATE() and DATEADD(day, 1, Asp.data_fim) >= GETDATE()
                                  and Ref.ano = :ref and Fic.usuario = :usuario and fic.ficha_finalizada = 1 and Fic.aprovado = 1");
 
             // The values are bound as parameters, never joined into the SQL text.
-            aa.SetInt32("ref", ano)
+            query.SetInt32("ref", ano)
               .SetString("usuario", usuario);
 
-            return aa.List<int>();
+            return query.List<int>();
         }
     }
 }
