@@ -22,8 +22,7 @@ namespace FENSATOR.DataAccess
         {
             var sql = Session.CreateSQLQuery("Select pro.id From Fensator.proponente pro where pro.usuario = :usuario");
             
-            var parameter = sql.SetString("usuario", userName);
-            return parameter.List<int>().FirstOrDefault();
+            return sql.SetString("usuario", userName).List<int>().FirstOrDefault();
         }
     }
 }
