@@ -106,7 +106,7 @@ namespace FENSATOR.DataAccess.PosAprovacao
         /// </summary>
         public void ExcluirAssociativa(int id)
         {
-            var result = Session.CreateSQLQuery(@"Delete from fensator.catalogacao_producao_cultural_ficha
+            Session.CreateSQLQuery(@"Delete from fensator.catalogacao_producao_cultural_ficha
                                 Where id_catalogacao_producao_cultural = :id")
                     .SetInt32("id", id).List();
         }

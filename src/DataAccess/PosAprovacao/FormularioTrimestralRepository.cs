@@ -150,7 +150,7 @@ namespace FENSATOR.DataAccess.PosAprovacao
         /// </summary>
         public void ExcluirAssociativa(int id)
         {
-            var teste = Session.CreateSQLQuery(@"Delete from fensator.formulario_trimestral_ficha
+            Session.CreateSQLQuery(@"Delete from fensator.formulario_trimestral_ficha
                                 Where id_formulario_trimestral = :id")
                 .SetInt32("id", id).List();
         }

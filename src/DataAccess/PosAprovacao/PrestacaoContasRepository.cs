@@ -150,7 +150,7 @@ namespace FENSATOR.DataAccess.PosAprovacao
         /// </summary>
         public void ExcluirAssociativa(int id)
         {
-            var teste = Session.CreateSQLQuery(@"Delete from fensator.prestacao_contas_ficha
+            Session.CreateSQLQuery(@"Delete from fensator.prestacao_contas_ficha
                                 Where id_prestacao_contas = :id")
                 .SetInt32("id", id).List();
         }
