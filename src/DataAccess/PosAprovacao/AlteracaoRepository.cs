@@ -53,13 +53,13 @@ namespace FENSATOR.DataAccess.PosAprovacao
             if (resultQuery != null && !(resultQuery.Count > 0))
                 return new List<AlteracaoModel>();
 
-            IList<AlteracaoModel> Alteracaos = new List<AlteracaoModel>();
+            IList<AlteracaoModel> alteracoes = new List<AlteracaoModel>();
 
             foreach (var objects in resultQuery)
             {
                 // Column indexes match the select; null avaliado, aceito or data_de_criacao would
                 // fail the casts.
-                Alteracaos.Add(new AlteracaoModel
+                alteracoes.Add(new AlteracaoModel
                 {
                     Id = (int)objects[0],
                     Nome = (string)objects[1],
@@ -73,7 +73,7 @@ namespace FENSATOR.DataAccess.PosAprovacao
                 });
             }
 
-            return Alteracaos;
+            return alteracoes;
         }
 
         /// <summary>
@@ -172,11 +172,11 @@ namespace FENSATOR.DataAccess.PosAprovacao
             if (resultQuery != null && !(resultQuery.Count > 0))
                 return new List<AlteracaoModel>();
 
-            IList<AlteracaoModel> Alteracaos = new List<AlteracaoModel>();
+            IList<AlteracaoModel> alteracoes = new List<AlteracaoModel>();
 
             foreach (var objects in resultQuery)
             {
-                Alteracaos.Add( new AlteracaoModel
+                alteracoes.Add( new AlteracaoModel
                 {
                     Id = (int)objects[0],
                     Nome = (string)objects[1],
@@ -191,7 +191,7 @@ namespace FENSATOR.DataAccess.PosAprovacao
                 });
             }
 
-            return Alteracaos;
+            return alteracoes;
         }
     }
 }
