@@ -31,10 +31,10 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
                     destination.Naturezas.Clear();
 
                     // Each item is replaced by the entity loaded by id, keeping the posted order.
-                    foreach (var Natureza in source.Naturezas)
+                    foreach (var naturezaModel in source.Naturezas)
                     {
-                        var TipoNatureza = repo.FirstOrDefault(x => x.Id == Natureza.Id);
-                        destination.Naturezas.Add(TipoNatureza);
+                        var natureza = repo.FirstOrDefault(x => x.Id == naturezaModel.Id);
+                        destination.Naturezas.Add(natureza);
                     }
                 }
             }

@@ -30,10 +30,10 @@ namespace FENSATOR.DataAccess.Mappings.CustomResolvers
                     destination.Segmentos.Clear();
 
                     // Each segment is loaded by id and added in the posted order.
-                    foreach (var Segmento in source.Segmentos)
+                    foreach (var segmentoModel in source.Segmentos)
                     {
-                        var TipoSegmento = repo.FirstOrDefault(x => x.Id == Segmento.Id);
-                        destination.Segmentos.Add(TipoSegmento);
+                        var segmento = repo.FirstOrDefault(x => x.Id == segmentoModel.Id);
+                        destination.Segmentos.Add(segmento);
                     }
                 }
             }
