@@ -182,7 +182,7 @@ namespace FENSATOR.DataAccess
 
             var pareceristas = repositoryParecerista.GetPareceristas(x => x.Usuario == UserHelpper.UserName);
             Parecerista parecerista = pareceristas.FirstOrDefault();
-            EditaisFichasInscricaoModel fichasInscricao = new EditaisFichasInscricaoModel();
+            EditaisFichasInscricaoModel editaisFichasModel = new EditaisFichasInscricaoModel();
             
             if(parecerista != null)
             {
@@ -192,10 +192,10 @@ namespace FENSATOR.DataAccess
                 List<FichaInscricao> fichas = parecerista.FichasInscricaoAvaliacao.Where(condicaoAvaliacao.Invoke(parecerista.Usuario, DateTime.Now.Date)).ToList();
                 fichas.AddRange(parecerista.FichasInscricaoRespostaRecurso.Where(condicaoRespostaRecurso.Invoke(parecerista.Usuario, DateTime.Now.Date)));
                 
-                fichasInscricao.FichasInscricaoAcoes = TransformFichaToFichaAcao(fichas);
+                editaisFichasModel.FichasInscricaoAcoes = TransformFichaToFichaAcao(fichas);
             }
 
-            return fichasInscricao;
+            return editaisFichasModel;
         }
 
         public EditaisFichasInscricaoModel GetConselheiroFichas()
@@ -204,7 +204,7 @@ namespace FENSATOR.DataAccess
 
             var conselheiros = repository.GetConselheiros(x => x.Usuario == UserHelpper.UserName);
             Conselheiro conselheiro = conselheiros.FirstOrDefault();
-            EditaisFichasInscricaoModel fichasInscricao = new EditaisFichasInscricaoModel();
+            EditaisFichasInscricaoModel editaisFichasModel = new EditaisFichasInscricaoModel();
 
             if (conselheiro != null)
             {
@@ -213,10 +213,10 @@ namespace FENSATOR.DataAccess
                 List<FichaInscricao> fichas = conselheiro.FichasInscricaoAvaliacao.Where(condicaoAvaliacao.Invoke(conselheiro.Usuario, DateTime.Now.Date)).ToList();
                 fichas.AddRange(conselheiro.FichasInscricaoRespostaRecurso.Where(condicaoRespostaRecurso.Invoke(conselheiro.Usuario, DateTime.Now.Date)));
 
-                fichasInscricao.FichasInscricaoAcoes = TransformFichaToFichaAcao(fichas);
+                editaisFichasModel.FichasInscricaoAcoes = TransformFichaToFichaAcao(fichas);
             }
 
-            return fichasInscricao;
+            return editaisFichasModel;
         }
         #endregion
 
